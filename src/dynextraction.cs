@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Add-on part, expected two levels below a Bomb_Default, that turns on extraction.
+/// </summary>
+[System.Serializable]
+public class dynextraction : MonoBehaviour {
+
+	// Use this for initialization
+	public virtual void Start () {
+		(gameObject.transform.parent.parent.gameObject.GetComponent(typeof(Bomb_Default)) as Bomb_Default).extraction = true;
+	}
+}
