@@ -241,6 +241,46 @@ public class Bomb_Default : MonoBehaviour
         fuse_lit = false;
     }
 
+    // Fuse members the bomb types override; the plain bomb lights at Start and has one charge.
+    public virtual void LightFuse()
+    {
+        fuse_lit = true;
+    }
+
+    public virtual void DetonateStick()
+    {
+        SelfDestruct();
+    }
+
+    public virtual void ActivateWhiteFuse()
+    {
+    }
+
+    public virtual IEnumerator WhiteFuseTimer()
+    {
+        yield break;
+    }
+
+    public virtual IEnumerator Bombs(float old_drag)
+    {
+        yield break;
+    }
+
+    public virtual IEnumerator FuseOMeter()
+    {
+        yield break;
+    }
+
+    public virtual IEnumerator TagOres()
+    {
+        yield break;
+    }
+
+    public virtual IEnumerator Wiggle(Transform target)
+    {
+        yield break;
+    }
+
     /// <summary>
     /// Checked once per second; falling below the level has no bound here.
     /// </summary>

@@ -117,6 +117,7 @@ public partial class Game_Manager : MonoBehaviour
 			this.audio.volume = PlayerPrefs.GetFloat( "SFX_Volume", 1 );
 			Time.timeScale = gameSpeed;
 			dialogActive = false;
+			StopCoroutine("WaitForConfirmation");
 			upgradeList.UpdateStatus();
 			UpdateMoneyHud();
 			gameState = 1;

@@ -375,9 +375,10 @@ public partial class Game_Manager : MonoBehaviour
 		}
 		scroll = 0;
 		scrolling = true;
-		// MouseScroll never ends, so PullUp must run only once, or several wheel loops will add to
-		// scroll each frame.
-		StartCoroutine(MouseScroll());
+		// MouseScroll never ends, so the last wheel loop is stopped by name before another starts,
+		// or several wheel loops would add to scroll each frame.
+		StopCoroutine("MouseScroll");
+		StartCoroutine("MouseScroll");
 	}
 	
 	public virtual System.Collections.IEnumerator MouseScroll()

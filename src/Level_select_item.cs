@@ -74,7 +74,7 @@ public class Level_select_item : MonoBehaviour
 		// 1, so it always counts as unlocked.
 		PlayerPrefs.SetInt("nullplayed", 1);
 		PlayerPrefs.SetInt("nullbeat", 1);
-		if(PlayerPrefs.GetInt(level_name + "played", 0) == 1)
+		if(PlayerPrefs.GetInt("demo_" + level_name + "played", 0) == 1)
 		{
 			shown = true;
 			transform.FindChild("number").gameObject.SetActive(true);

@@ -335,7 +335,7 @@ public class Main_Menu : MonoBehaviour {
 		}else{
 			// If no level has been saved yet, continuing falls back to "Green Gulch".
 			if (GUI.Button(new Rect((Screen.height * 0.12f), (Screen.height * 0.37f), (Screen.height * 0.4f), (Screen.height * 0.075f)), "", continueGameGUI))
-				Application.LoadLevel(PlayerPrefs.GetString("Continue_level",  "Green Gulch"));
+				Application.LoadLevel(PlayerPrefs.GetString("demo_Continue_level",  "Green Gulch"));
 		}
 		if (GUI.Button(new Rect((Screen.height * 0.12f), (Screen.height * 0.47f), (Screen.height * 0.4f), (Screen.height * 0.075f)), "", loadGameGUI)){
 			//DEBUG Skips first cutscene debug related

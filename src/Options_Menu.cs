@@ -178,10 +178,10 @@ public class Options_Menu : MonoBehaviour
         this.hintHotkey = PlayerPrefs.GetString("hintHotkeyKey", "q");
         this.magnetToggle = PlayerPrefs.GetString("magnetToggleKey", "t");
         this.toolReset = PlayerPrefs.GetString("toolResetKey", "r");
-        this.selectStandardBomb = PlayerPrefs.GetString("selectStandardBombKey", "1");
-        this.selectDynamite = PlayerPrefs.GetString("selectDynamiteKey", "2");
-        this.selectLitterbug = PlayerPrefs.GetString("selectLitterbugKey", "3");
-        this.selectWARP = PlayerPrefs.GetString("selectWARPKey", "4");
+        this.selectStandardBomb = PlayerPrefs.GetString("selectStandardBombKey", "f1");
+        this.selectDynamite = PlayerPrefs.GetString("selectDynamiteKey", "f2");
+        this.selectLitterbug = PlayerPrefs.GetString("selectLitterbugKey", "f3");
+        this.selectWARP = PlayerPrefs.GetString("selectWARPKey", "f4");
     }
 
     /// <summary>

@@ -105,7 +105,7 @@ public class Scoreboard : MonoBehaviour {
 		
 		// Restarts the cash animation so only the newest change is shown.
 		manager.StopCoroutine("CashChangeAnimation");
-		manager.StartCoroutine("CashChangeAnimation",Mathf.Round(0.1f*value));
+		manager.StartCoroutine("CashChangeAnimation",(int)Mathf.Round(0.1f*value));
 		
 		last_break = ore.name;
 		combo_timer = 1.0f;

@@ -419,7 +419,7 @@ public class WARP_Drum : Bomb_Default
         else if (collision.transform.name == "LavaMask")
         {   //get some heatup/sizzle
             temp_emissive.gameObject.SetActive(true);
-            StartCoroutine(HeatUp());
+            StartCoroutine("HeatUp");
             gameObject.rigidbody.drag = 16;
             gameObject.rigidbody.angularDrag = 16;
             Transform splash;

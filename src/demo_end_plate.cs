@@ -12,7 +12,7 @@ public class demo_end_plate : MonoBehaviour {
 	public virtual void Start () {
 		// Clears saved demo progress, so the next title screen treats the player as new.
 		PlayerPrefs.DeleteKey("demo_first_run");
-		PlayerPrefs.DeleteKey("demo_continue_level");
+		PlayerPrefs.DeleteKey("demo_Continue_level");
 		// Restores normal time, as the scene may be reached with time scaled or paused.
 		Time.timeScale = 1;
 
