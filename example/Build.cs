@@ -30,6 +30,9 @@ static partial class Scenes
         return go;
     }
 
+    /// <summary>Bakes a scene's Grid as the editor saved it: its bounds from Level_Properties, its cells scanned.</summary>
+    internal static void Bake(Grid grid) { grid.Start(); grid.Scan(); }
+
     /// <summary>Gives every unset GUIStyle, texture and clip field a blank placeholder named after it (music
     /// tracks last 60 s, other clips 1 s), unset arrays of them a few placeholders, other unset arrays none
     /// and unset strings "": Unity never leaves a serialized field null.</summary>

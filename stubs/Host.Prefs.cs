@@ -1,0 +1,18 @@
+// Part of the plain stand-in for the Unity engine (see README): the player's settings file and window size,
+// as the host chooses them.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static partial class UnityHost
+    {
+        /// <summary>Keeps PlayerPrefs in this file (null: in memory only), loading what it holds.</summary>
+        public static void PrefsFile(string path) => PlayerPrefs.Open(path);
+
+        /// <summary>Every PlayerPrefs key with its int, float or string value.</summary>
+        public static IEnumerable<KeyValuePair<string, object>> Prefs => PlayerPrefs.All;
+
+        /// <summary>Sets the window size in pixels.</summary>
+        public static void ScreenSize(int width, int height) => Screen.SetResolution(width, height, Screen.fullScreen);
+    }
+}

@@ -1,0 +1,2 @@
+// The game and its stand-in keep one world in static state, so tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
