@@ -62,13 +62,13 @@ static partial class Scenes
                 UnityHost.Frame();
                 break;
             case "move" when numbers && n.Length == 2: UnityHost.MouseMove(n[0], n[1]); UnityHost.Frame(); break;
-            case "click" or "rclick" when numbers && n.Length == 2: UnityHost.Click(n[0], n[1], a[0] == "click" ? 0 : 1); UnityHost.Frames(3); break;
+            case "click" or "rclick" when numbers && n.Length == 2: UnityHost.Click(n[0], n[1], a[0] == "click" ? 0 : 1); UnityHost.Frames(4); break;
             case "click" or "rclick" when rest != "":
-                if (UnityHost.ClickControl(rest, a[0] == "click" ? 0 : 1)) UnityHost.Frames(3);   // the last shows what the click did
+                if (UnityHost.ClickControl(rest, a[0] == "click" ? 0 : 1)) UnityHost.Frames(4);   // the last shows what the click did
                 else UnityHost.Output("No control '" + rest + "' was drawn last frame");
                 break;
             case "drag" when numbers && n.Length == 4:
-                UnityHost.MouseMove(n[0], n[1]); UnityHost.MouseButton(0, true); UnityHost.Frame();
+                UnityHost.MouseMove(n[0], n[1]); UnityHost.Frame(); UnityHost.MouseButton(0, true); UnityHost.Frame();
                 for (int i = 1; i <= 5; i++) { UnityHost.MouseMove(n[0] + (n[2] - n[0]) * i / 5, n[1] + (n[3] - n[1]) * i / 5); UnityHost.Frame(); }
                 UnityHost.MouseButton(0, false); UnityHost.Frame();
                 break;

@@ -201,7 +201,7 @@ namespace UnityEngine
         {
             bool held = Control("RepeatButton", r, text, "", style, out bool inside);
             var type = Event.current.type;
-            return held && inside && type != EventType.Layout && type != EventType.MouseUp;
+            return held && inside && Input.GetMouseButton(0) && type != EventType.Layout && type != EventType.MouseUp;
         }
 
         static bool Dragging(bool held) => held && (Event.current.type == EventType.MouseDown || Event.current.type == EventType.MouseDrag);

@@ -112,12 +112,12 @@ namespace UnityEngine
             Input.wheel += notches * 0.1f;
             Input.events.Add((EventType.ScrollWheel, Input.mouse, 0));
         });
-        /// <summary>Moves to (x, y) in GUI pixels and presses the button at the next frame, releasing it at the one after.</summary>
+        /// <summary>Moves to (x, y) in GUI pixels at the next frame, presses the button at the one after and releases it at the third.</summary>
         public static void Click(float x, float y, int button = 0)
         {
             MouseMove(x, y);
-            MouseButton(button, true);
-            Later(1, () => SetButton(button, false));
+            Later(1, () => SetButton(button, true));
+            Later(2, () => SetButton(button, false));
         }
 
         static void Press(string name)
@@ -141,7 +141,7 @@ namespace UnityEngine
             queue.Clear();
             Input.held.Clear();
             Array.Clear(Input.buttons, 0, 3);
-            Input.mouse = Input.lastMouse = new Vector2(0, 0);
+            Input.mouse = Input.lastMouse = new Vector2(Screen.width / 2, Screen.height / 2);
             EndInput();
             GUI.Reset();
         }

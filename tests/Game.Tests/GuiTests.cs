@@ -26,12 +26,12 @@ public class GuiTests
         return script;
     }
 
-    /// <summary>Clicks a control drawn last frame: pressed in the next frame, released (and fired) in the one after,
-    /// and a third frame draws the result.</summary>
+    /// <summary>Clicks a control drawn last frame: moved to in the next frame, pressed in the one after, released (and fired) in the third,
+    /// and a fourth frame draws the result.</summary>
     static void Click(string label)
     {
         Assert.True(UnityHost.ClickControl(label));
-        UnityHost.Frames(3);
+        UnityHost.Frames(4);
     }
 
     [Fact]

@@ -91,7 +91,8 @@ public class HazardTests
         var lava = GameObject.Find("Lava").transform;
         Play.Do("key 3", "key space", "wait 3.5");
         var bomb = LastBomb;
-        Console.WriteLine("DEBUG " + bomb.transform.position + " " + GameObject.FindGameObjectsWithTag("Bomb").Length + " " + string.Join("|", Play.Printed));
+        Console.WriteLine("DEBUG " + bomb.transform.position + " " + GameObject.FindGameObjectsWithTag("Bomb").Length + " " + string.Join("|", Play.Printed) + (GameObject.Find("lava_splash(Clone)") != null) + bomb.rigidbody.drag + " q" + QualitySettings.GetQualityLevel());
+        Play.Do("objects"); Console.WriteLine("DEBUG2 " + string.Join("|", Play.Printed.Where(l => l.Contains("heat") || l.Contains("bomb"))));
         Assert.True(bomb.transform.Find("heat_emmisive").gameObject.activeSelf);
         Assert.False(bomb.fuse_lit);
         Assert.True(lava.localScale.y > 2);
