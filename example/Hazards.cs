@@ -40,12 +40,10 @@ static partial class Scenes
         pool.GetComponent<Water_Properties>().current = 1;
         Volume(pool, "WaterMask", Vector3.zero, new Vector3(10, 1.5f, 1), WaterLayer);
         Volume(pool, "Water_Surface", new Vector3(0, -0.75f, 0), new Vector3(10, 0.1f, 1), WaterLayer);
-        foreach (var part in new[] { "WaterIdle", "WaterCurrents" }) Make(pool, part, Vector3.zero, typeof(MeshRenderer));
-        foreach (var part in new[] { "Particles_Still", "Particles_Right", "Particles_Left" }) Make(pool, part, Vector3.zero, typeof(ParticleSystem));
-        Make("Pool_Foam", new Vector3(-4, 4.6f, 800), typeof(MeshRenderer), typeof(SetWaterSurface));
+        foreach (var part in new[] { "WaterIdle", "WaterCurrents", "Particles_Still", "Particles_Right", "Particles_Left" }) Make(pool, part, Vector3.zero);
+        Make("Pool_Foam", new Vector3(-4, 4.6f, 800), typeof(SetWaterSurface));   // snaps up to the surface
         var fall = Make("Waterfall", new Vector3(2.5f, -1.75f, 800), typeof(AudioSource), typeof(SFX_volume_checker));
         fall.GetComponent<SFX_volume_checker>().tweak_amount = -0.2f;
-        Looping(fall.GetComponent<AudioSource>(), "waterfall");
         Volume(fall, "Waterfall_mask", Vector3.zero, new Vector3(1, 10.5f, 1), WaterLayer);
 
         var ambience = Make("Cave_Ambience", Vector3.zero, typeof(AudioSource), typeof(Ambient_Sound)).GetComponent<Ambient_Sound>();
@@ -70,7 +68,7 @@ static partial class Scenes
         var lava = Make("Lava", new Vector3(-1.5f, 7, 800), typeof(Water_Properties));
         lava.transform.localScale = new Vector3(7, 2, 1);
         Volume(lava, "LavaMask", Vector3.zero, One, WaterLayer);
-        foreach (var part in new[] { "WaterIdle", "WaterCurrents" }) Make(lava, part, Vector3.zero, typeof(MeshRenderer));
+        foreach (var part in new[] { "WaterIdle", "WaterCurrents" }) Make(lava, part, Vector3.zero);
         var platform = Make("Floating_Platform", new Vector3(-3.5f, 6.4f, 800), typeof(Rigidbody), typeof(Collider), typeof(VFloatingPlatform), typeof(Riser));
         (platform.layer, platform.transform.localScale) = (DynamicLayer, new Vector3(1.5f, 0.5f, 1));
         platform.GetComponent<Rigidbody>().drag = 2;
@@ -81,11 +79,11 @@ static partial class Scenes
 
         // Props on the left ground that bombs pass through: burning brush, a fire vent; a gas vent right of the lava.
         var brush = Box(null, "Dry_Brush", new Vector3(-9, 7.5f, 800), One, true, typeof(Burn)).gameObject;
-        brush.GetComponent<Burn>().Flame = Off(Make(brush, "Flame", Vector3.zero, typeof(MeshRenderer)));
+        brush.GetComponent<Burn>().Flame = Off(Make(brush, "Flame", Vector3.zero));
         var fire = Box(null, "Fire_Vent", new Vector3(-7, 7.5f, 800), One, true, typeof(VentBurn)).gameObject;
-        fire.GetComponent<VentBurn>().Flame = Off(Make(fire, "Flame", Vector3.zero, typeof(MeshRenderer)));
+        fire.GetComponent<VentBurn>().Flame = Off(Make(fire, "Flame", Vector3.zero));
         var gas = Box(null, "Gas_Vent", new Vector3(3.5f, 7.5f, 800), One, true, typeof(VentGas)).GetComponent<VentGas>();
-        gas.explosion = Off(Make(gas.gameObject, "explosion", Vector3.zero, typeof(MeshRenderer)));
+        gas.explosion = Off(Make(gas.gameObject, "explosion", Vector3.zero));
         gas.ejection = Make(gas.gameObject, "ejection", Vector3.zero, typeof(VentEjection));
         gas.ejection.GetComponent<VentEjection>().pressure = -600;   // up the screen
         Off(gas.ejection);
@@ -99,9 +97,8 @@ static partial class Scenes
         idol.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ
             | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;   // it only turns
         var dial = idol.GetComponent<IdolDial>();
-        (dial.dial, dial.hands, dial.local_audio) = (Make(idol, "dial", Vector3.zero, typeof(MeshRenderer)).transform,
-            Make(idol, "hands", new Vector3(0, -1, 0), typeof(AudioSource), typeof(MeshRenderer)).transform, localAudio);
-        (dial.hands_max, dial.rise_rate, dial.rise_exponent, dial.smooth_rate) = (2, 0.02f, 1.2f, 2);
+        (dial.hands, dial.local_audio) = (Make(idol, "hands", new Vector3(0, -1, 0), typeof(AudioSource)).transform, localAudio);
+        (dial.rise_rate, dial.rise_exponent, dial.smooth_rate) = (0.02f, 1.2f, 2);   // the hands rise as the dial is turned
 
         // Settling debris on the left ground: one rock freezes where it lands, the other is swapped for a settled heap.
         Body("Debris_Rock", new Vector3(-11.5f, 5, 800), 0.8f, typeof(kill_rigidbody));
@@ -111,7 +108,7 @@ static partial class Scenes
         (stalactite.GetComponent<Rigidbody>().isKinematic, stalactite.GetComponent<Rigidbody>().useGravity) = (true, false);
         (stalactite.GetComponent<timed_rigidbody>().delay_time, stalactite.GetComponent<timed_rigidbody>().spawnFX) = (4, Effect("dust"));
         foreach (var ore in GameObject.FindGameObjectsWithTag("Ore"))
-            Make("crust", ore.transform.position, typeof(MeshRenderer), typeof(ClearObjects)).GetComponent<ClearObjects>().dependent = ore.transform;
+            Make("crust", ore.transform.position, typeof(ClearObjects)).GetComponent<ClearObjects>().dependent = ore.transform;   // crumbles with its ore
 
         // The cork: a plug over the shaft (x 5 to 7) that drops, out of the level, with the last ore; in the shaft
         // a motion killer keeps falling things straight and a release resets their constraints.
@@ -125,17 +122,15 @@ static partial class Scenes
 
         // The core on the right ground: it spins, and its fragments fly into its inner core and vanish.
         var core = Box(null, "Core", new Vector3(11, 6.5f, 800), new Vector3(1.6f, 1.6f, 1), false, typeof(Core_Piece), typeof(core_rotation)).gameObject;
-        (core.GetComponent<core_rotation>().Core, core.GetComponent<core_rotation>().speed) = (Make(core, "Core_Mesh", Vector3.zero, typeof(MeshRenderer)).transform, 1);
+        (core.GetComponent<core_rotation>().Core, core.GetComponent<core_rotation>().speed) = (Make(core, "Core_Mesh", Vector3.zero).transform, 1);
         Box(core, "InnerCore", Vector3.zero, new Vector3(0.8f, 0.8f, 1), true);
-        var fragments = new Transform[2];
         for (int i = 0; i < 2; i++)
         {
             var fragment = Body("Core_Fragment", new Vector3(10.7f + 0.6f * i, 7.6f, 800), 0.3f, typeof(u));
             fragment.GetComponent<Collider>().isTrigger = true;
             fragment.transform.rotation = Quaternion.Euler(0, 0, 180);   // its local up, along which u flings it, faces the core
-            fragments[i] = fragment.GetComponent<u>().ore = fragment.transform;
+            fragment.GetComponent<u>().ore = fragment.transform;
         }
-        core.GetComponent<Core_Piece>().attached_ore = fragments;
 
         // The trailer rig: its camera stays when the rig goes; one decorative bomb floats off, one turns into a Litterbug.
         var rig = Make("Trailer_Rig", new Vector3(-11.5f, -7, 800), typeof(Trailer_Script));
@@ -143,7 +138,7 @@ static partial class Scenes
         var angel = Body("Angel_Bomb", new Vector3(-10.5f, -7, 800), 0.5f, typeof(AngelBomb));
         (angel.transform.parent, angel.GetComponent<Rigidbody>().useGravity) = (rig.transform, false);
         (angel.GetComponent<AngelBomb>().Angel, angel.GetComponent<AngelBomb>().destructTime) = (angel.transform, 3);
-        var timer = Make(rig, "Timer_Bomb", Vector3.zero, typeof(MeshRenderer), typeof(BombTimer)).GetComponent<BombTimer>();
+        var timer = Make(rig, "Timer_Bomb", Vector3.zero, typeof(BombTimer)).GetComponent<BombTimer>();
         var decoy = Body("Litterbug_decoy", Vector3.zero, 0.5f, typeof(Self_Destruct));
         decoy.GetComponent<Self_Destruct>().destructTime = 3;
         (timer.Litterbug, timer.destructTime) = (UnityHost.Prefab(decoy).transform, 5);
@@ -155,7 +150,7 @@ static partial class Scenes
         var popup = Box(null, name, position, new Vector3(3, 1, 1), true, typeof(Tutorial_Extra)).gameObject;
         // The last of the chain is the dependent one: it hides itself in Awake until the one before it is clicked.
         (popup.GetComponent<Tutorial_Extra>().dependent, popup.GetComponent<Tutorial_Extra>().is_dependent) = (dependent, dependent == null);
-        Make(popup, "content/scale_area/text", Vector3.zero, typeof(TextMesh), typeof(MeshRenderer)).GetComponent<TextMesh>().text = text;
+        Make(popup, "content/scale_area/text", Vector3.zero, typeof(TextMesh)).GetComponent<TextMesh>().text = text;
         return popup;
     }
 
@@ -163,9 +158,9 @@ static partial class Scenes
     static GameObject Hint(GameObject group, string name, Vector3 position, string text, GameObject next)
     {
         var hint = Box(group, name, position, new Vector3(0.8f, 0.8f, 1), true, typeof(AudioSource), typeof(Hint)).GetComponent<Hint>();
-        (hint.beacon, hint.beacon_mouseover) = (Make(hint.gameObject, "beacon", Vector3.zero, typeof(MeshRenderer)), Make(hint.gameObject, "beacon_mouseover", Vector3.zero, typeof(MeshRenderer)));
+        (hint.beacon, hint.beacon_mouseover) = (Make(hint.gameObject, "beacon", Vector3.zero), Make(hint.gameObject, "beacon_mouseover", Vector3.zero));
         hint.content = Make(hint.gameObject, "content", Vector3.zero);
-        Make(hint.content, "scale_area/text", new Vector3(1, 0, 0), typeof(TextMesh), typeof(MeshRenderer)).GetComponent<TextMesh>().text = text;
+        Make(hint.content, "scale_area/text", new Vector3(1, 0, 0), typeof(TextMesh)).GetComponent<TextMesh>().text = text;
         (hint.reveal, hint.next_hint) = (Effect("hint_reveal").gameObject, next);
         hint.beacon_mouseover.SetActive(false);
         return hint.gameObject;
@@ -195,12 +190,5 @@ static partial class Scenes
         body.transform.localScale = new Vector3(size, size, size);
         body.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
         return body;
-    }
-
-    /// <summary>A sound the editor set to loop from the start.</summary>
-    static void Looping(AudioSource source, string clip)
-    {
-        (source.clip, source.loop) = (new AudioClip(clip, 1), true);
-        source.Play();
     }
 }

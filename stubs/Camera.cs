@@ -87,9 +87,9 @@ namespace UnityEngine
             until = Time.realtimeSinceStartup + (clip == null ? 0 : clip.length);
         }
         public void Stop() => playing = false;
+        /// <summary>No sound is made: one-shots and clips at a point leave nothing to be seen.</summary>
         public void PlayOneShot(AudioClip clip) { }
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
-        /// <summary>No sound is made; a one-shot or a clip at a point changes nothing to be seen.</summary>
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }
 

@@ -351,7 +351,7 @@ namespace UnityEngine
             for (var t = from.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized) continue;
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute))) continue;
                     if (engine ? !Plain(f.FieldType) : !f.IsPublic) continue;
                     f.SetValue(to, Copy(f.GetValue(from), map));
                 }
@@ -377,7 +377,7 @@ namespace UnityEngine
                     return list;
             }
             var type = v.GetType();
-            if (type.IsValueType || !type.IsSerializable || type.Assembly == typeof(Object).Assembly) return v;
+            if (type.IsValueType || !type.IsDefined(typeof(SerializableAttribute), false) || type.Assembly == typeof(Object).Assembly) return v;
             var copy = Activator.CreateInstance(type, true);
             foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
                 f.SetValue(copy, Copy(f.GetValue(v), map));

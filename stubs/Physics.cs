@@ -31,6 +31,7 @@ namespace UnityEngine
         public void AddForce(Vector3 force) => Add(force, ForceMode.Force);
         public void AddForce(float x, float y, float z) => AddForce(new Vector3(x, y, z));
         public void AddRelativeForce(float x, float y, float z, ForceMode mode) => Add(Quaternion.RotateVector(transform.rotation, new Vector3(x, y, z)), mode);
+        /// <summary>A torque in the body's own axes, as a Force on a body of inertia 1.</summary>
         public void AddRelativeTorque(float x, float y, float z) => angularVelocity += Quaternion.RotateVector(transform.rotation, new Vector3(x, y, z)) * 0.02f;
         /// <summary>A Force away from the centre, falling off linearly to nothing at the radius.</summary>
         public void AddExplosionForce(float force, Vector3 position, float radius)
@@ -240,8 +241,9 @@ namespace UnityEngine
                     contacts = new[] { new ContactPoint { normal = normal } } });
             }
             // A pair that stopped overlapping says so; one whose collider went away is dropped, as Unity does.
+            var alive = new HashSet<Collider>(all);
             foreach (var (a, b) in triggers)
-                if (!nowTriggers.Contains((a, b)) && all.Contains(a) && all.Contains(b) && a.Live && b.Live) { Tell(a, "OnTriggerExit", b); Tell(b, "OnTriggerExit", a); }
+                if (!nowTriggers.Contains((a, b)) && alive.Contains(a) && alive.Contains(b) && a.Live && b.Live) { Tell(a, "OnTriggerExit", b); Tell(b, "OnTriggerExit", a); }
             triggers = nowTriggers; touches = nowTouches;
         }
 

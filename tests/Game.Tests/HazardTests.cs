@@ -89,14 +89,39 @@ public class HazardTests
     {
         Start("The Cork");
         var lava = GameObject.Find("Lava").transform;
-        Play.Do("key 3", "key space", "wait 3.5");
+        Play.Do("key 3", "key space", "wait 6");   // the lost amethyst counts until it leaves the level
         var bomb = LastBomb;
-        Console.WriteLine("DEBUG " + bomb.transform.position + " " + GameObject.FindGameObjectsWithTag("Bomb").Length + " " + string.Join("|", Play.Printed) + (GameObject.Find("lava_splash(Clone)") != null) + bomb.rigidbody.drag + " q" + QualitySettings.GetQualityLevel());
-        Play.Do("objects"); Console.WriteLine("DEBUG2 " + string.Join("|", Play.Printed.Where(l => l.Contains("heat") || l.Contains("bomb"))));
         Assert.True(bomb.transform.Find("heat_emmisive").gameObject.activeSelf);
         Assert.False(bomb.fuse_lit);
         Assert.True(lava.localScale.y > 2);
         Assert.False(GameObject.Find("Cork_Plug").GetComponent<Rigidbody>().isKinematic);
+    }
+
+    // Job 19's rule: a waterproof bomb (the upgrade unlocked by the test's own prefs) keeps its fuse in water.
+    [Fact]
+    public void WaterproofBombKeepsItsFuseInThePoolAndBubbles()
+    {
+        Start("Green Gulch");
+        PlayerPrefs.SetString("upgradesForBombType0", "waterproof");
+        Play.Do("key 3", "key space", "wait 3.2");
+        var bomb = LastBomb;
+        Assert.True(bomb.fuse_lit);
+        Assert.True(bomb.transform.Find("bubbles").gameObject.activeSelf);
+    }
+
+    // Job 19's rule: a bomb left in lava goes off after a while, though lava put its fuse out.
+    [Fact]
+    public void BombLeftInLavaGoesOffThoughItsFuseIsOut()
+    {
+        Start("The Cork");
+        PlayerPrefs.SetInt("devMode", 1);
+        var lower = GameObject.FindGameObjectsWithTag("Ore").First(o => o.transform.position.y == 1).transform;
+        Play.Do("key e", "drag " + Screen(lower.position) + " " + Screen(new Vector3(-3, 1, 800)), "key e");   // out of the bombs' way
+        Play.Do("key 2", "key space", "wait 3.5");
+        Assert.False(LastBomb.fuse_lit);
+        Assert.True(LastBomb.transform.position.y > 6);
+        Play.Do("wait 2");
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Bomb"));
     }
 
     // Job 20

@@ -61,6 +61,8 @@ public class LevelTests
         Assert.Equal(2, Bombs.Length);
         Assert.All(Bombs, b => Assert.Equal(4, b.GetComponent<Dynamite>().Fuse_Time));
         Assert.Equal(5, PlayerPrefs.GetInt("money"));   // two sticks of 10; Litterbug and WARP stay locked
+        Modified("key r");   // clearing the bombs refunds them by their clone names
+        Assert.Equal(25, PlayerPrefs.GetInt("money"));
     }
 
     // Job 7
