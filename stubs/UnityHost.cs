@@ -138,7 +138,7 @@ namespace UnityEngine
             foreach (var c in go.components.ToArray())
             {
                 if (!(c is MonoBehaviour b) || b.destroyed) continue;
-                if (active && !b.awoken) { b.awoken = true; Call(b, "Awake", null); }
+                if (active && !b.awoken) { b.awoken = true; Call(b, "Awake", null); active = go.activeInHierarchy; }
                 bool want = active && b.enabled && !b.destroyed;
                 if (want && !b.live) { b.live = true; Call(b, "OnEnable", null); }
                 else if (!want && b.live) { b.live = false; Call(b, "OnDisable", null); }
