@@ -11,7 +11,7 @@ static partial class Scenes
         for (int i = 0; i + 1 < args.Length; i += 2)
             if (args[i] == "--scene") scene = args[i + 1];
             else if (args[i] == "--prefs") prefs = args[i + 1];
-            else if (args[i] == "--size") { var s = args[i + 1].Split('x'); UnityHost.ScreenSize(int.Parse(s[0]), int.Parse(s[1])); }
+            else if (args[i] == "--size") { var s = args[i + 1].Split('x'); Screen.SetResolution(int.Parse(s[0]), int.Parse(s[1]), false); }
         Start(scene, prefs);
         string line;
         while (!UnityHost.QuitRequested && (line = Console.ReadLine()) != null) Command(line);

@@ -60,7 +60,7 @@ namespace UnityEngine
 
         public bool activeSelf => self;
         public bool activeInHierarchy => self && (transform.parentT == null || transform.parentT.gameObject.activeInHierarchy);
-        public bool active { get => activeInHierarchy; set => SetActive(value); }
+        public bool active => activeInHierarchy;
         public void SetActive(bool value)
         {
             if (self == value) return;
@@ -120,8 +120,6 @@ namespace UnityEngine
         public Collider collider => GetComponent<Collider>();
         public Renderer renderer => GetComponent<Renderer>();
         public Rigidbody rigidbody => GetComponent<Rigidbody>();
-        public AudioSource audio => GetComponent<AudioSource>();
-        public Camera camera => GetComponent<Camera>();
 
         public static GameObject Find(string name)
         {

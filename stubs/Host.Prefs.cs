@@ -1,5 +1,5 @@
-// Part of the plain stand-in for the Unity engine (see README): the player's settings file and window size,
-// as the host chooses them.
+// Part of the plain stand-in for the Unity engine (see README): the player's settings file, as the host
+// chooses it.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,8 +11,5 @@ namespace UnityEngine
 
         /// <summary>Every PlayerPrefs key with its int, float or string value.</summary>
         public static IEnumerable<KeyValuePair<string, object>> Prefs => PlayerPrefs.All;
-
-        /// <summary>Sets the window size in pixels.</summary>
-        public static void ScreenSize(int width, int height) => Screen.SetResolution(width, height, Screen.fullScreen);
     }
 }

@@ -72,7 +72,7 @@ namespace UnityEngine
     {
         public static int loadedLevel { get; internal set; } = -1;
         public static string loadedLevelName { get; internal set; } = "";
-        public static int targetFrameRate { get; set; } = -1;
+        public static int targetFrameRate { internal get; set; } = -1;
         public static void LoadLevel(int index) => UnityHost.RequestLoad(index);
         public static void LoadLevel(string name) => UnityHost.RequestLoad(name);
         public static void Quit() => UnityHost.QuitRequested = true;

@@ -18,7 +18,7 @@ static class Play
         prefsFile = Path.GetTempFileName();
         Printed.Clear();
         UnityHost.Output = Printed.Add;
-        UnityHost.ScreenSize(1280, 720);
+        Screen.SetResolution(1280, 720, false);
         Scenes.Start(scene, prefsFile);
     }
 
