@@ -48,7 +48,6 @@ static partial class Scenes
     static GameObject Level(string nextLevel, float halfWidth, float halfHeight, Vector3 dispenserPosition,
         int ramps, int lRamps, int magnets, int bridges, int blockades)
     {
-        ProjectSettings();
         LevelPrefabs();
 
         var manager = Make("Manager", Vector3.zero, typeof(Game_Manager), typeof(Scoreboard), typeof(Game_Properties), typeof(UpgradeList),
