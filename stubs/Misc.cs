@@ -123,7 +123,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         internal Material shared = new Material();
-        bool own;
+        [NonSerialized] bool own;   // a clone starts on the shared material again
         public bool enabled { get; set; } = true;
         /// <summary>This renderer's own material, copied from the shared one on first use.</summary>
         public Material material
