@@ -66,7 +66,7 @@ public class FrontEndTests
         Play.Start("level_select");
         PlayerPrefs.SetInt("Green Gulchbeat", 1);
         PlayerPrefs.SetInt("Green Gulchscore", 500);
-        Play.Do("wait 2");
+        Play.Do("wait 2.5");   // the reveal waits up to 1 s at random, then 1 s more
         Assert.Equal(1, PlayerPrefs.GetInt("The Corkunlocked"));
         Assert.True(Tile("The Cork").Find("number").gameObject.activeSelf);
         Assert.NotNull(Drawn(d => d.Text == "Lifetime Score: 500"));
