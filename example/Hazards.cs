@@ -27,13 +27,8 @@ static partial class Scenes
         var onOre = Popup("Popup_Ore", new Vector3(3, -1, 805), "Bombs break ore on touch.", null);
         Popup("Popup_Dispenser", new Vector3(3, -6, 805), "Press Space to drop a bomb.", onOre);
 
-        var hints = Make("Hints", Vector3.zero);
-        hints.tag = "Hint";
-        var poolHint = Hint(hints, "Hint_Pool", new Vector3(-5, 2.5f, 805), "A bomb that falls in the pool loses its fuse.", null);
-        Hint(hints, "Hint_Ore", new Vector3(-2, -1, 805), "Each bomb breaks the first ore it touches.", poolHint);
-        Off(poolHint);   // shown by the first hint
-        Off(hints);      // shown once bought
-        GameObject.FindWithTag("MainCamera").GetComponent<Level_Properties>().trigger_hints = new[] { hints };
+        Hints(("Hint_Ore", new Vector3(-2, -1, 805), "Each bomb breaks the first ore it touches."),
+            ("Hint_Pool", new Vector3(-5, 2.5f, 805), "A bomb that falls in the pool loses its fuse."));
 
         // The pool on the ground (top y 5) under the rubies, its current flowing right, fed by a waterfall.
         var pool = Make("Pool", new Vector3(-2, 4.25f, 800), typeof(Water_Properties));
@@ -64,6 +59,8 @@ static partial class Scenes
     /// <summary>The Cork's own content beyond the common level: lava, vents, pipes, props, the core.</summary>
     internal static void TheCorkExtras()
     {
+        Hints(("Hint_Sapphire", new Vector3(-2, -3, 805), "Hint text 1."), ("Hint_Lava", new Vector3(-4, 5.5f, 805), "Hint text 2."));
+
         // Lava on the left ground (top y 8) under the sapphires; it rises once the ore is gone.
         var lava = Make("Lava", new Vector3(-1.5f, 7, 800), typeof(Water_Properties));
         lava.transform.localScale = new Vector3(7, 2, 1);
@@ -97,7 +94,7 @@ static partial class Scenes
         idol.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ
             | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;   // it only turns
         var dial = idol.GetComponent<IdolDial>();
-        (dial.hands, dial.local_audio) = (Make(idol, "hands", new Vector3(0, -1, 0), typeof(AudioSource)).transform, localAudio);
+        (dial.hands, dial.local_audio) = (Make("Idol_Hands", new Vector3(-8, 2, 800), typeof(AudioSource)).transform, localAudio);   // beside it: they rise, not turn
         (dial.rise_rate, dial.rise_exponent, dial.smooth_rate) = (0.02f, 1.2f, 2);   // the hands rise as the dial is turned
 
         // Settling debris on the left ground: one rock freezes where it lands, the other is swapped for a settled heap.
@@ -152,6 +149,18 @@ static partial class Scenes
         (popup.GetComponent<Tutorial_Extra>().dependent, popup.GetComponent<Tutorial_Extra>().is_dependent) = (dependent, dependent == null);
         Make(popup, "content/scale_area/text", Vector3.zero, typeof(TextMesh)).GetComponent<TextMesh>().text = text;
         return popup;
+    }
+
+    /// <summary>The level's hint group (tag "Hint", listed in trigger_hints, shown once bought): the first beacon reveals the second.</summary>
+    static void Hints((string name, Vector3 position, string text) first, (string name, Vector3 position, string text) second)
+    {
+        var hints = Make("Hints", Vector3.zero);
+        hints.tag = "Hint";
+        var next = Hint(hints, second.name, second.position, second.text, null);
+        Hint(hints, first.name, first.position, first.text, next);
+        Off(next);    // shown by the first hint
+        Off(hints);   // shown once bought
+        GameObject.FindWithTag("MainCamera").GetComponent<Level_Properties>().trigger_hints = new[] { hints };
     }
 
     /// <summary>A hint beacon under the hint group: a click reveals its text (content) and the next hint.</summary>

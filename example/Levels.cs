@@ -1,4 +1,4 @@
-// The host's part of the Unity editor: the level scenes (see ../shared/HOST.md). Each level is the common frame
+// The host's part of the Unity editor: the level scenes (see README.md). Each level is the common frame
 // below (Manager, cameras, Dispenser, Jukebox, lights, cave walls) with its own ground and ore, then its extras
 // (Hazards.cs), then the grid baked over all of it.
 using System;
@@ -26,6 +26,7 @@ static partial class Scenes
         Box(null, "Ground_Right", new Vector3(10.5f, 9, 800), new Vector3(7, 2, 4));   // the shaft is x 5 to 7
         Ore("sapphire", new Vector3(0, -3, 800), 250).GetComponent<Ore>().dependent = Ore("amethyst", new Vector3(6, -6, 800), 300);
         Ore("sapphire", new Vector3(0, 1, 800), 250);
+        camera.GetComponent<Level_Properties>().additional_victory_delay = 4;   // the plug falls out and the lava rises before the panel
         TheCorkExtras();
         Bake(camera.GetComponent<Grid>());
     }

@@ -45,7 +45,7 @@ public class Dispenser : MonoBehaviour
 			PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money", 0) - cost);
 			GameObject bomb = (GameObject)Instantiate(bomb_prefabs[type], transform.position, Quaternion.identity);
 			((Bomb_Default)bomb.GetComponent(typeof(Bomb_Default))).Fuse_Time = fuse;
-			((Scoreboard)manager.GetComponent(typeof(Scoreboard))).Refresh();
+			((Game_Manager)manager.GetComponent(typeof(Game_Manager))).Refresh();
 		}
 		can_spawn = true;
 	}

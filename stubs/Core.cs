@@ -203,7 +203,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName, object value)
         {
             var m = UnityHost.FindMethod(GetType(), methodName);
-            if (m == null) { Debug.Log("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+            if (m == null) { Debug.Log("No coroutine method named " + methodName + " on " + GetType().Name); return null; }
             object result;
             try
             {

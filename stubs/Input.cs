@@ -36,7 +36,7 @@ namespace UnityEngine
 
         internal static string Known(string name)
         {
-            if (!names.Contains(name)) throw new ArgumentException("Input Key named: " + name + " is unknown");
+            if (!names.Contains(name)) throw new ArgumentException("No key called '" + name + "'");
             return name;
         }
 
@@ -75,7 +75,7 @@ namespace UnityEngine
                 case "Mouse X": return (mouse.x - lastMouse.x) * 0.1f;
                 case "Mouse Y": return (lastMouse.y - mouse.y) * 0.1f;
             }
-            throw new ArgumentException("Input Axis " + axis + " is not setup.");
+            throw new ArgumentException("No input axis called '" + axis + "'");
         }
     }
 

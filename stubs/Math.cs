@@ -65,18 +65,11 @@ namespace UnityEngine
 		}
 		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 velocity, float smoothTime,
 			float maxSpeed, float deltaTime) {
-			smoothTime = Mathf.Max(0.0001f, smoothTime);
-			float omega = 2f / smoothTime, k = omega * deltaTime;
-			float exp = 1f / (1f + k + 0.48f * k * k + 0.235f * k * k * k);
-			Vector3 change = current - target, goal = target;
-			float maxChange = maxSpeed * smoothTime, m = change.magnitude;
-			if (m > maxChange) change = change * (maxChange / m);
-			target = current - change;
-			Vector3 temp = (velocity + omega * change) * deltaTime;
-			velocity = (velocity - omega * temp) * exp;
-			Vector3 output = target + (change + temp) * exp;
-			if (Dot(goal - current, output - goal) > 0) { output = goal; velocity = zero; }
-			return output;
+			if (deltaTime <= 0) return current;
+			Vector3 step = (target - current) * Mathf.Ease(deltaTime, smoothTime);
+			if (step.magnitude > maxSpeed * deltaTime) step = step * (maxSpeed * deltaTime / step.magnitude);
+			velocity = step / deltaTime;
+			return current + step;
 		}
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -216,10 +209,6 @@ namespace UnityEngine
 		public float y { get; set; }
 		public float width { get; set; }
 		public float height { get; set; }
-		internal float xMin { get { return x; } }
-		internal float yMin { get { return y; } }
-		internal float xMax { get { return x + width; } }
-		internal float yMax { get { return y + height; } }
 		public bool Contains(Vector2 p) { return p.x >= x && p.x < x + width && p.y >= y && p.y < y + height; }
 		public override string ToString() {
 			return Mathf.Fmt("(x:{0}, y:{1}, width:{2}, height:{3})", x, y, width, height);
@@ -261,18 +250,13 @@ namespace UnityEngine
 		}
 		public static float SmoothDamp(float current, float target, ref float velocity, float smoothTime,
 			float maxSpeed, float deltaTime) {
-			smoothTime = Max(0.0001f, smoothTime);
-			float omega = 2f / smoothTime, k = omega * deltaTime;
-			float exp = 1f / (1f + k + 0.48f * k * k + 0.235f * k * k * k);
-			float maxChange = maxSpeed * smoothTime, goal = target;
-			float change = Clamp(current - target, -maxChange, maxChange);
-			target = current - change;
-			float temp = (velocity + omega * change) * deltaTime;
-			velocity = (velocity - omega * temp) * exp;
-			float output = target + (change + temp) * exp;
-			if (goal - current > 0 == output > goal) { output = goal; velocity = 0; }
-			return output;
+			if (deltaTime <= 0) return current;
+			float step = Clamp((target - current) * Ease(deltaTime, smoothTime), -maxSpeed * deltaTime, maxSpeed * deltaTime);
+			velocity = step / deltaTime;
+			return current + step;
 		}
+		/// <summary>The share of the way left that one step of deltaTime covers, so that smoothTime covers about 98% of it.</summary>
+		internal static float Ease(float deltaTime, float smoothTime) { return 1 - (float)Math.Exp(-4 * deltaTime / Max(0.0001f, smoothTime)); }
 		internal static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		internal static float Clamp01(float v) { return Clamp(v, 0, 1); }
 		internal static float Max(float a, float b) { return a > b ? a : b; }
@@ -290,7 +274,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng = new System.Random();
-		internal static void Seed(int seed) { rng = new System.Random(seed); }
 		public static float value { get { return rng.Next(1 << 24) / (float)(1 << 24); } }
 		public static float Range(float min, float max) { // both ends included
 			return min + (max - min) * (rng.Next((1 << 24) + 1) / (float)(1 << 24));

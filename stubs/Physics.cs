@@ -1,5 +1,5 @@
 // Part of the plain stand-in for the Unity engine (see README): plain rigid bodies, box colliders and rays.
-// No physics engine: bodies of mass 1 move in fixed steps, boxes are axis-aligned, contacts only stop motion.
+// No physics engine: bodies of mass 1 move in fixed steps, boxes are axis-aligned, contacts stop motion and turn bodies.
 using System;
 using System.Collections.Generic;
 
@@ -65,8 +65,7 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        /// <summary>The box's centre (local) and size, as the host sets them in the inspector.</summary>
-        public Vector3 center { get; set; }
+        /// <summary>The box's size around the object's position, as the host sets it in the inspector.</summary>
         public Vector3 size { get; set; } = Vector3.one;
 
         /// <summary>The Rigidbody on this object or its nearest ancestor.</summary>
@@ -78,15 +77,16 @@ namespace UnityEngine
                 return null;
             }
         }
-        internal Vector3 Centre => transform.TransformPoint(center);
-        /// <summary>Half extents of the world-aligned box around the turned, scaled box.</summary>
+        internal Vector3 Centre => transform.position;
+        /// <summary>Half extents of the scaled box turned by the quarter turns nearest its rotation (so a spinning box
+        /// keeps its size rather than knocking what rests on it).</summary>
         internal Vector3 Half
         {
             get
             {
                 var s = Vector3.Scale(transform.lossyScale, size) * 0.5f; var q = transform.rotation;
-                return Physics.Abs(Quaternion.RotateVector(q, new Vector3(s.x, 0, 0))) + Physics.Abs(Quaternion.RotateVector(q, new Vector3(0, s.y, 0)))
-                    + Physics.Abs(Quaternion.RotateVector(q, new Vector3(0, 0, s.z)));
+                return Physics.Square(Quaternion.RotateVector(q, new Vector3(s.x, 0, 0))) + Physics.Square(Quaternion.RotateVector(q, new Vector3(0, s.y, 0)))
+                    + Physics.Square(Quaternion.RotateVector(q, new Vector3(0, 0, s.z)));
             }
         }
         internal bool Live => enabled && !destroyed && go.InScene && go.activeInHierarchy;
@@ -149,8 +149,12 @@ namespace UnityEngine
         }
 
         internal static Vector3 Abs(Vector3 v) => new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
+        /// <summary>v's length along the axis it lies nearest.</summary>
+        internal static Vector3 Square(Vector3 v) { var a = Abs(v); return Axis(a.x >= a.y && a.x >= a.z ? 0 : a.y >= a.z ? 1 : 2, v.magnitude); }
         static float At(Vector3 v, int i) => i == 0 ? v.x : i == 1 ? v.y : v.z;
         static Vector3 Axis(int i, float s) => new Vector3(i == 0 ? s : 0, i == 1 ? s : 0, i == 2 ? s : 0);
+        /// <summary>From a point to the nearest point of a box d away with half extents h.</summary>
+        static Vector3 Outside(Vector3 d, Vector3 h) => d - new Vector3(Mathf.Clamp(d.x, -h.x, h.x), Mathf.Clamp(d.y, -h.y, h.y), Mathf.Clamp(d.z, -h.z, h.z));
 
         /// <summary>Moves the bodies, stops solid contacts, then sends the trigger and collision messages.</summary>
         internal static void Step(float dt)
@@ -206,7 +210,8 @@ namespace UnityEngine
                 }
             // A few passes, lowest contacts first, push the moving bodies apart along each contact's normal (from a
             // toward b) and stop their closing motion. Of two moving bodies the upper rests on the lower; side by side
-            // they share.
+            // they share. The stopped motion also turns each (inertia 1), pushing at the point of the other box
+            // nearest its centre: a body resting over its support keeps still, one struck off its centre turns.
             contacts.Sort((p, q) => q.low.CompareTo(p.low));
             for (int pass = 0; pass < 3; pass++)
                 foreach (var (a, b, ra, rb, normal, reach, _, _, _) in contacts)
@@ -217,8 +222,19 @@ namespace UnityEngine
                     float pen = Math.Max(0, reach - Vector3.Dot(b.Centre - a.Centre, normal));
                     Vector3 va = ra == null ? Vector3.zero : ra.velocity, vb = rb == null ? Vector3.zero : rb.velocity;
                     float closing = Math.Min(0, Vector3.Dot(vb - va, normal));
-                    if (da) { ra.transform.position -= ra.Free(normal * pen * sa, 2); ra.velocity = ra.Free(va + normal * closing * sa, 2); }
-                    if (db) { rb.transform.position += rb.Free(normal * pen * sb, 2); rb.velocity = rb.Free(vb - normal * closing * sb, 2); }
+                    // The velocity change the contact makes on a (b gets the opposite); what turns them leaves out the
+                    // one step of gravity that a body at rest presses with.
+                    Vector3 push = normal * closing, turn = normal * Math.Min(0, closing + gravity.magnitude * dt);
+                    if (da)
+                    {
+                        ra.angularVelocity += ra.Free(Vector3.Cross(Outside(b.Centre - ra.transform.position, b.Half), turn), 16);
+                        ra.transform.position -= ra.Free(normal * pen * sa, 2); ra.velocity = ra.Free(va + push * sa, 2);
+                    }
+                    if (db)
+                    {
+                        rb.angularVelocity += rb.Free(Vector3.Cross(Outside(a.Centre - rb.transform.position, a.Half), turn * -1), 16);
+                        rb.transform.position += rb.Free(normal * pen * sb, 2); rb.velocity = rb.Free(vb - push * sb, 2);
+                    }
                 }
             foreach (var go in UnityHost.SceneObjects())
                 foreach (var c in go.components)

@@ -48,7 +48,7 @@ namespace UnityEngine
             int index = level is int i ? i : scenes.FindIndex(s => s.name == (string)level);
             if (index < 0 || index >= scenes.Count)
             {
-                Output("Level '" + level + "' (-1) couldn't be loaded because it has not been added to the build settings.");
+                Output("No scene registered as " + level + "; nothing loaded");
                 return false;
             }
             foreach (var go in objects) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
@@ -186,7 +186,7 @@ namespace UnityEngine
         {
             if (!owner.gameObject.activeInHierarchy)
             {
-                Output("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+                Output("Coroutine not run: " + owner.name + " is inactive");
                 return null;
             }
             var c = new Coroutine { owner = owner, routine = routine, methodName = name };

@@ -1,131 +1,113 @@
-// Jobs 1-5 and 22 (the front end), played through example/ with a player's input, and the front-end mends of
-// issue 7.
+// Jobs 1-5 and 22 (the front end), played through example/ with a player's input.
 using System;
-using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class FrontEndTests
 {
-    static UnityHost.Drawn Drawn(Func<UnityHost.Drawn, bool> match) => UnityHost.DrawnControls.FirstOrDefault(match);
-
     static Transform Tile(string level) => GameObject.Find("level_" + level).transform;
 
     [Fact]
     public void SplashSweepsThenLoadsTheDemoMenu()
     {
-        Play.Start();
-        Play.Do("wait 1");
-        Assert.Equal("splash", Play.Scene);
+        Start();
+        Do("wait 1");
+        Assert.Equal("splash", Scene);
         Assert.NotNull(Drawn(d => d.Style == "Gradient"));
-        Play.Do("wait 5");
-        Assert.Equal("demo_main_menu", Play.Scene);
+        Do("wait 5");
+        Assert.Equal("demo_main_menu", Scene);
     }
 
     [Fact]
     public void DemoMenuNewGameMarksTheFirstRunThenContinueResumes()
     {
-        Play.Start("demo_main_menu");
-        Play.Do("frames 1", "click newGameGUI");
+        Start("demo_main_menu");
+        Do("frames 1", "click newGameGUI");
         Assert.Equal(1, PlayerPrefs.GetInt("demo_first_run"));
-        Assert.Equal("Green Gulch", Play.Scene);
+        Assert.Equal("Green Gulch", Scene);
         PlayerPrefs.SetString("demo_Continue_level", "The Cork");
-        Play.Do("load demo_main_menu", "frames 1", "click continueGameGUI");
-        Assert.Equal("The Cork", Play.Scene);
+        Do("load demo_main_menu", "frames 1", "click continueGameGUI");
+        Assert.Equal("The Cork", Scene);
     }
 
+    // Continue loads the level the game saved to continue from.
     [Fact]
-    public void FullMenuThrowsBombsAtGemsBehindNewGame()
+    public void FullMenuThrowsBombsAtGemsBehindNewGameThenContinueResumes()
     {
-        Play.Start("main_menu");
-        Play.Do("wait 3.2");
+        Start("main_menu");
+        Do("wait 3.2");
         Assert.NotNull(GameObject.Find("topaz(Clone)"));
         Assert.NotNull(GameObject.Find("bomb_prefab(Clone)"));
-        Play.Do("click newGameGUI");
+        Do("click newGameGUI");
         Assert.Equal(1, PlayerPrefs.GetInt("first_run"));
-        Assert.Equal("Green Gulch", Play.Scene);
+        Assert.Equal("Green Gulch", Scene);
+        PlayerPrefs.SetString("demo_Continue_level", "The Cork");
+        Do("load main_menu", "frames 1", "click continueGameGUI");
+        Assert.Equal("The Cork", Scene);
     }
 
+    // The resolution list sets the screen; the key page shows the F1-F4 bomb quick-selects that play uses and
+    // binds a typed key; toggles and the back button save their prefs.
     [Fact]
-    public void OptionsToggleAndBackButtonSaveTheirPrefs()
+    public void OptionsSetResolutionRebindKeysAndSaveTheirPrefs()
     {
-        Play.Start("options_menu");
-        Play.Do("wait 2.5", "scroll -5", "wait 0.5");
+        Start("options_menu");
+        Do("wait 2.5", "click 1280x720", "click 800x600");
+        Assert.Equal(800, Screen.width);
+        Assert.Null(Drawn(d => d.Kind == "Window"));   // the list closes
+        Do("click Keybindings");
+        foreach (var key in new[] { "f1", "f2", "f3", "f4" }) Assert.NotNull(Drawn(d => d.Kind == "Button" && d.Text == key));
+        Do("click space", "key x");
+        Assert.Equal("x", PlayerPrefs.GetString("spawnBombKey"));
+        Do("click Back to Options", "scroll -5", "wait 0.5");
         var label = Drawn(d => d.Text == "Edge Scrolling");
         var toggle = Drawn(d => d.Kind == "Toggle" && d.Rect.y == label.Rect.y);
-        Play.Do(FormattableString.Invariant($"click {toggle.Rect.x + toggle.Rect.width / 2} {toggle.Rect.y + toggle.Rect.height / 2}"));
+        Do(FormattableString.Invariant($"click {toggle.Rect.x + toggle.Rect.width / 2} {toggle.Rect.y + toggle.Rect.height / 2}"));
         Assert.Equal(0, PlayerPrefs.GetInt("edgeScroll", 1));
-        Play.Do("click menu_back");
+        Do("click menu_back");
         Assert.Equal(1f, PlayerPrefs.GetFloat("SFX_Volume", 0));
-        Assert.Equal("demo_main_menu", Play.Scene);
+        Assert.Equal("demo_main_menu", Scene);
     }
 
     [Fact]
     public void BeatenLevelUnlocksTheNextTileWhichLoadsOnClick()
     {
-        Play.Start("level_select");
+        Start("level_select");
         PlayerPrefs.SetInt("Green Gulchbeat", 1);
         PlayerPrefs.SetInt("Green Gulchscore", 500);
-        Play.Do("wait 2.5");   // the reveal waits up to 1 s at random, then 1 s more
+        Do("wait 2.5");   // the reveal waits up to 1 s at random, then 1 s more
         Assert.Equal(1, PlayerPrefs.GetInt("The Corkunlocked"));
         Assert.True(Tile("The Cork").Find("number").gameObject.activeSelf);
         Assert.NotNull(Drawn(d => d.Text == "Lifetime Score: 500"));
-        Play.Click(Tile("The Cork").position);
-        Assert.Equal("The Cork", Play.Scene);
+        Do("click " + At(Tile("The Cork").position));
+        Assert.Equal("The Cork", Scene);
     }
 
-    [Fact]
-    public void EndPlateClearsTheDemoRunAndReturnsToTheDemoMenuOnAClick()
-    {
-        Play.Start("demo_end_plate");
-        PlayerPrefs.SetInt("demo_first_run", 1);
-        Play.Do("click 640 360");
-        Assert.Equal(0, PlayerPrefs.GetInt("demo_first_run"));
-        Assert.Equal("demo_end_plate", Play.Scene);   // clicks wait for the fade to clear
-        Play.Do("wait 1", "click 640 360");
-        Assert.Equal("demo_main_menu", Play.Scene);
-    }
-
-    // Issue 7, mend 1: a played level's tile shows and loads, even before its previous level is beaten.
+    // A played level's tile shows and loads, even before its previous level is beaten.
     [Fact]
     public void PlayedLevelTileIsShownAndLoads()
     {
-        Play.Start("level_select");
+        Start("level_select");
         PlayerPrefs.SetInt("demo_The Corkplayed", 1);
-        Play.Do("frames 1");
+        Do("frames 1");
         Assert.True(Tile("The Cork").Find("number").gameObject.activeSelf);
-        Play.Click(Tile("The Cork").position);
-        Assert.Equal("The Cork", Play.Scene);
+        Do("click " + At(Tile("The Cork").position));
+        Assert.Equal("The Cork", Scene);
     }
 
-    // Issue 7, mend 2: the full menu's Continue loads the level the game saved to continue from.
+    // The end plate forgets the demo's run, the level to continue from included.
     [Fact]
-    public void FullMenuContinueLoadsTheSavedLevel()
+    public void EndPlateClearsTheDemoRunAndReturnsToTheDemoMenuOnAClick()
     {
-        Play.Start("main_menu");
-        PlayerPrefs.SetInt("first_run", 1);
+        Start("demo_end_plate");
+        PlayerPrefs.SetInt("demo_first_run", 1);
         PlayerPrefs.SetString("demo_Continue_level", "The Cork");
-        Play.Do("frames 1", "click continueGameGUI");
-        Assert.Equal("The Cork", Play.Scene);
-    }
-
-    // Issue 7, mend 3: after the end plate, Continue starts the demo over.
-    [Fact]
-    public void EndPlateForgetsTheContinueLevel()
-    {
-        Play.Start("demo_end_plate");
-        PlayerPrefs.SetInt("first_run", 1);
-        PlayerPrefs.SetString("demo_Continue_level", "The Cork");
-        Play.Do("frames 1", "load main_menu", "frames 1", "click continueGameGUI");
-        Assert.Equal("Green Gulch", Play.Scene);
-    }
-
-    // Issue 7, mend 4: the options show the bomb quick-select keys that play uses.
-    [Fact]
-    public void KeybindingsShowTheF1ToF4QuickSelects()
-    {
-        Play.Start("options_menu");
-        Play.Do("wait 2.5", "click Keybindings");
-        foreach (var key in new[] { "f1", "f2", "f3", "f4" }) Assert.NotNull(Drawn(d => d.Kind == "Button" && d.Text == key));
+        Do("click 640 360");
+        Assert.Equal(0, PlayerPrefs.GetInt("demo_first_run"));
+        Assert.Equal("", PlayerPrefs.GetString("demo_Continue_level"));
+        Assert.Equal("demo_end_plate", Scene);   // clicks wait for the fade to clear
+        Do("wait 1", "click 640 360");
+        Assert.Equal("demo_main_menu", Scene);
     }
 }

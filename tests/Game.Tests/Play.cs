@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 static class Play
@@ -31,10 +32,24 @@ static class Play
     /// <summary>The scene loaded last.</summary>
     public static string Scene => Application.loadedLevelName;
 
-    /// <summary>Left click on the screen point where the main camera shows a world point.</summary>
-    public static void Click(Vector3 world)
+    /// <summary>A level as a player meets it, with the tutorial off (its lessons take the first clicks) and the mouse
+    /// in the middle of the screen (at an edge it scrolls the view).</summary>
+    public static void Level(string level, int money = 0, int rank = 0)
+    {
+        Start(level);
+        PlayerPrefs.SetInt("tutorial", 0);
+        PlayerPrefs.SetInt("money", money);
+        PlayerPrefs.SetInt("rank", rank);
+        Do("move 640 360");
+    }
+
+    /// <summary>The first control drawn last frame that matches.</summary>
+    public static UnityHost.Drawn Drawn(Func<UnityHost.Drawn, bool> match) => UnityHost.DrawnControls.FirstOrDefault(match);
+
+    /// <summary>The screen point, as the commands take it ("x y", origin top left), where the main camera shows a world point.</summary>
+    public static string At(Vector3 world)
     {
         var p = Camera.main.WorldToScreenPoint(world);
-        Do(FormattableString.Invariant($"click {p.x} {Screen.height - p.y}"));
+        return FormattableString.Invariant($"{p.x} {Screen.height - p.y}");
     }
 }
