@@ -161,8 +161,8 @@ public class Camera_Controller : MonoBehaviour
                 {
                     if (this.camera.orthographicSize - scroll > maxZoom)
                     {
-                        this.camera.orthographicSize = this.camera.orthographicSize - (this.camera.orthographicSize - maxZoom);
                         for (int i = 0; i < parallax_cameras.Length; i++) parallax_cameras[i].orthographicSize = parallax_cameras[i].orthographicSize - ((this.camera.orthographicSize - maxZoom) * parallax_cameras[i].depth / 3);
+                        this.camera.orthographicSize = this.camera.orthographicSize - (this.camera.orthographicSize - maxZoom);
                     }
                     else
                     {
@@ -182,8 +182,8 @@ public class Camera_Controller : MonoBehaviour
                     // applied in full.
                     if (this.camera.orthographicSize - scroll < minZoom)
                     {
-                        this.camera.orthographicSize = this.camera.orthographicSize - (this.camera.orthographicSize - minZoom);
                         for (int i = 0; i < parallax_cameras.Length; i++) parallax_cameras[i].orthographicSize = parallax_cameras[i].orthographicSize - ((this.camera.orthographicSize - minZoom) * parallax_cameras[i].depth / 3);
+                        this.camera.orthographicSize = this.camera.orthographicSize - (this.camera.orthographicSize - minZoom);
                     }
                     else
                     {
@@ -198,8 +198,8 @@ public class Camera_Controller : MonoBehaviour
                 {
                     if (this.camera.orthographicSize - scroll < minZoom)
                     {
-                        this.camera.orthographicSize = this.camera.orthographicSize - (this.camera.orthographicSize - minZoom);
                         for (int i = 0; i < parallax_cameras.Length; i++) parallax_cameras[i].orthographicSize = parallax_cameras[i].orthographicSize - ((this.camera.orthographicSize - minZoom) * parallax_cameras[i].depth / 3);
+                        this.camera.orthographicSize = this.camera.orthographicSize - (this.camera.orthographicSize - minZoom);
                     }
                     else
                     {
@@ -211,8 +211,8 @@ public class Camera_Controller : MonoBehaviour
                 {
                     if (this.camera.orthographicSize - scroll > maxZoom)
                     {
-                        this.camera.orthographicSize = this.camera.orthographicSize - (this.camera.orthographicSize - maxZoom);
                         for (int i = 0; i < parallax_cameras.Length; i++) parallax_cameras[i].orthographicSize = parallax_cameras[i].orthographicSize - ((this.camera.orthographicSize - maxZoom) * parallax_cameras[i].depth / 3);
+                        this.camera.orthographicSize = this.camera.orthographicSize - (this.camera.orthographicSize - maxZoom);
                     }
                     else
                     {

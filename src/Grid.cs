@@ -42,9 +42,11 @@ public class Grid : MonoBehaviour {
 				// Snaps the cursor up to the next half unit, giving the same cell key that the
 				// drag branch compares against.
 				currentSquare = new Vector2(0.5f*Mathf.Ceil(2*Camera.main.ScreenToWorldPoint(Input.mousePosition).x), 0.5f*Mathf.Ceil(2*Camera.main.ScreenToWorldPoint(Input.mousePosition).y));
-				// The first press toggles without the bounds check applied during drag, so a click
-				// outside the level gives an index outside the array.
-				validGrid[(int)(currentSquare.x*2-minX+(maxX-minX)*(currentSquare.y*2-minY))] = !validGrid[(int)(currentSquare.x*2-minX+(maxX-minX)*(currentSquare.y*2-minY))];
+				// The first press toggles under the same bounds check as the drag, so a click
+				// outside the level toggles nothing.
+				if (minX<=currentSquare.x*2 && currentSquare.x*2<maxX && minY<=currentSquare.y*2 && currentSquare.y*2<maxY) {
+					validGrid[(int)(currentSquare.x*2-minX+(maxX-minX)*(currentSquare.y*2-minY))] = !validGrid[(int)(currentSquare.x*2-minX+(maxX-minX)*(currentSquare.y*2-minY))];
+				}
 		    }
 			if (Input.GetMouseButton(0)) {
 				newSquare = new Vector2(0.5f*Mathf.Ceil(2*Camera.main.ScreenToWorldPoint(Input.mousePosition).x), 0.5f*Mathf.Ceil(2*Camera.main.ScreenToWorldPoint(Input.mousePosition).y));
@@ -52,9 +54,9 @@ public class Grid : MonoBehaviour {
 				// still does not flip it back every frame.
 				if (newSquare != currentSquare) {
 					currentSquare = newSquare;
-					// Unlike the index, this compares half-unit coordinates with the doubled
-					// bounds.
-					if (minX<=newSquare.x && newSquare.x<=maxX && minY<=newSquare.y && newSquare.y<=maxY) {
+					// Like the index, this doubles the half-unit coordinates to compare them with
+					// the doubled bounds; the upper bound is one past the last cell.
+					if (minX<=newSquare.x*2 && newSquare.x*2<maxX && minY<=newSquare.y*2 && newSquare.y*2<maxY) {
 						validGrid[(int)(newSquare.x*2-minX+(maxX-minX)*(newSquare.y*2-minY))] = !validGrid[(int)(newSquare.x*2-minX+(maxX-minX)*(newSquare.y*2-minY))];
 					}
 		    	}

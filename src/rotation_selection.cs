@@ -659,7 +659,7 @@ public class rotation_selection : MonoBehaviour {
 					audio.PlayOneShot(invalid_sounds[Random.Range(0, invalid_sounds.Length)]);
 				}
 				
-				float animi = guiAnim - 1;
+				float animi = guiAnim - 0.5f;
 				GUIColor = GUI.color;
         		GUIColor.a = animi;
         		GUI.color = GUIColor;
@@ -1051,8 +1051,8 @@ public class rotation_selection : MonoBehaviour {
 	{
 		    if (target != null) 
 			{
-		        // Only tools tagged Tool are registered back into the grid on drop.
-		        if(target.tag=="Tool")
+		        // Only tools tagged Tool or Placed are registered back into the grid on drop.
+		        if(target.tag=="Tool" || target.tag=="Placed")
 					grid.AddGrid(new Vector2(0.5f*Mathf.Round(2*targetPosition.x), 0.5f*Mathf.Round(2*targetPosition.y)), target);
 
 				valid = false;

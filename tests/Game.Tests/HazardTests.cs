@@ -181,6 +181,11 @@ public class HazardTests
         var ruby = GameObject.FindGameObjectsWithTag("Ore")[0].transform;
         Do("drag " + At(ruby.position) + " " + At(new Vector3(4, -1, 800)), "wait 0.5");
         Assert.Equal(new Vector3(4, -1, 800), ruby.position);
+        var grid = Camera.main.GetComponent<Grid>();
+        var cells = (bool[])grid.validGrid.Clone();
+        Do("key g", "down d", "wait 2", "up d");   // the grid's cells end half a unit short of the level's right edge, which now ends the view
+        Do("drag " + At(new Vector3(10.7f, 2.7f, 800)) + " " + At(new Vector3(11.9f, 2.7f, 800)), "click " + At(new Vector3(11.9f, 3.7f, 800)));
+        Assert.Equal(2, cells.Where((free, i) => free != grid.validGrid[i]).Count());   // only the two cells inside the grid toggle
         Do("down `", "key c", "up `");
         Assert.Equal(100, PlayerPrefs.GetInt("money"));
 

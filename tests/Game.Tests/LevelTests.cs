@@ -108,6 +108,9 @@ public class LevelTests
         float depth = ramp.localScale.z;
         Do("rclick " + to);
         Assert.Equal(-depth, ramp.localScale.z);
+        ramp.gameObject.tag = "Placed";   // a tool the level was built with turns the same way and keeps its cell
+        Do("rclick " + to);
+        Assert.Equal(depth, ramp.localScale.z);
         Modified("rclick " + to);
         Do("frames 1");
         Assert.Null(GameObject.Find("ramp_prefab(Clone)"));
@@ -140,6 +143,13 @@ public class LevelTests
         Assert.Equal(Properties.maxX, camera.transform.position.x + camera.orthographicSize * camera.aspect, 1);
         Do("scroll -1");
         Assert.Equal(5.2f, camera.orthographicSize, 3);
+        var parallax = GameObject.Find("Parallax Camera").GetComponent<Camera>();
+        foreach (var (step, size) in new[] { ("scroll -20", 6f), ("scroll 40", 3f), ("scroll -40", 6f), ("key =", 5f), ("scroll 20", 3f) })
+        {
+            Do(step);   // a step past either end of the zoom stops there, and the depth-1.5 layer follows half the zoom
+            Assert.Equal(size, camera.orthographicSize, 3);
+            Assert.Equal(5 + size / 2, parallax.orthographicSize, 3);
+        }
     }
 
     // Job 13
