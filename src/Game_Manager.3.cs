@@ -136,13 +136,14 @@ public partial class Game_Manager : MonoBehaviour
 		camera_controller.can_scroll = false;
 		float duration = 0.75f;
 		float t = 0;
+		float start = Time.realtimeSinceStartup;
 		while ( t < duration )
 		{
-			// This uses scaled delta time, which shrinks as the scale falls, so the fade takes
-			// longer than 0.75 real seconds.
+			// This counts real time, because scaled delta time shrinks with the scale and would
+			// never let t reach the duration.
 			Time.timeScale = Mathf.Lerp( 1, 0, t  /  duration );
 			yield return null;
-			t += Time.deltaTime;
+			t = Time.realtimeSinceStartup - start;
 		}
 		Time.timeScale = 0;
 	}

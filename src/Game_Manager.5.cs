@@ -206,9 +206,10 @@ public partial class Game_Manager : MonoBehaviour
 		}
 		else if (upgradeList.getBombUpgrade(type, upgradeIndex).status == 1)
 		{
-			// Whatever currently sits in the slot is marked owned-but-unequipped before it is
-			// replaced.
+			// Whatever currently sits in the slot is marked owned-but-unequipped and its per-spawn
+			// cost taken away before it is replaced.
 			upgradeList.bombTypes[type].activeUpgrades[slotIndex].status = 1;
+			upgradeList.bombTypes[type].perSpawnCost = upgradeList.bombTypes[type].perSpawnCost - upgradeList.bombTypes[type].activeUpgrades[slotIndex].perSpawnCost;
 			((Component)(this)).audio.PlayOneShot(upgradeSound, PlayerPrefs.GetFloat("SFX_Volume", 1));
 			upgradeList.getBombUpgrade(type, upgradeIndex).status = 2;
 			upgradeList.bombTypes[type].activeUpgrades[slotIndex] = upgradeList.bomb_upgrades[type][upgradeIndex];
@@ -342,7 +343,7 @@ public partial class Game_Manager : MonoBehaviour
 		else if (modifier == "left ctrl")
 		{
 			PlayerPrefs.SetString("altModKey", "right ctrl");
-			alt_mod = "right control";
+			alt_mod = "right ctrl";
 		}
 		else if (modifier == "left alt")
 		{

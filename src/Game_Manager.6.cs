@@ -284,9 +284,9 @@ public partial class Game_Manager : MonoBehaviour {
 			GUI.Box (new Rect (Screen.width*0.825f-Screen.height*0.1f*uiScale, Screen.height-Screen.height*0.05f*uiScale, Screen.height*0.2f*uiScale*((scoreBoard.xp-game_properties.Ranks[scoreBoard.rank])/(game_properties.Ranks[scoreBoard.rank+1] * 1.0f - game_properties.Ranks[scoreBoard.rank])), Screen.height*0.05f*uiScale), string.Empty, HUDxp);
 			GUI.Box (new Rect (Screen.width*0.825f-Screen.height*0.1f*uiScale, Screen.height-Screen.height*0.1f*uiScale, Screen.height*0.2f*uiScale, Screen.height*0.025f*uiScale), "(Previous Best: $"+ (scoreBoard.highScore * 0.1f)  + ")", HUDScore2);
 			GUI.Box (new Rect (Screen.width*0.825f-Screen.height*0.1f*uiScale, Screen.height-Screen.height*0.07f*uiScale, Screen.height*0.2f*uiScale, Screen.height*0.025f*uiScale), "This Round: $"+ scoreBoard.round_money, HUDScore2);
-			// The percentage takes away highScore * 0.1, the same scaling used for the "Previous
-			// Best" dollar figure.
-			GUI.Box (new Rect (Screen.width*0.825f-Screen.height*0.1f*uiScale, Screen.height-Screen.height*0.05f*uiScale, Screen.height*0.2f*uiScale, Screen.height*0.05f*uiScale), Mathf.Round(100*((scoreBoard.xp + scoreBoard.round_xp - scoreBoard.highScore * 0.1f-game_properties.Ranks[scoreBoard.rank])/(game_properties.Ranks[scoreBoard.rank+1] * 1.0f - game_properties.Ranks[scoreBoard.rank]))) + "%", HUDxp2);
+			// The percentage counts the banked xp plus only the round's xp beyond the replay
+			// offset, as that is all a replay adds to the saved xp.
+			GUI.Box (new Rect (Screen.width*0.825f-Screen.height*0.1f*uiScale, Screen.height-Screen.height*0.05f*uiScale, Screen.height*0.2f*uiScale, Screen.height*0.05f*uiScale), Mathf.Round(100*((scoreBoard.xp + (scoreBoard.round_xp > replay_offset ? scoreBoard.round_xp - replay_offset : 0)-game_properties.Ranks[scoreBoard.rank])/(game_properties.Ranks[scoreBoard.rank+1] * 1.0f - game_properties.Ranks[scoreBoard.rank]))) + "%", HUDxp2);
 			GUI.Box (new Rect (Screen.width*0.825f-Screen.height*0.15f*uiScale, Screen.height-Screen.height*0.05f*uiScale, Screen.height*0.05f*uiScale, Screen.height*0.05f*uiScale), string.Empty+scoreBoard.rank, HUDxp3);
 			GUI.Box (new Rect (Screen.width*0.825f+Screen.height*0.1f*uiScale, Screen.height-Screen.height*0.05f*uiScale, Screen.height*0.05f*uiScale, Screen.height*0.05f*uiScale), string.Empty+(scoreBoard.rank + 1), HUDxp3);
 		} else {

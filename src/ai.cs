@@ -183,10 +183,10 @@ public class ai : MonoBehaviour {
 		// Level_Properties. Otherwise GetComponent runs on a null result.
 		level_properties = (Level_Properties)GameObject.FindGameObjectWithTag("MainCamera").GetComponent(typeof(Level_Properties));
 		
-		// Both volume preferences are overwritten with 1 on every level start, so whatever was
-		// stored before is lost. The read on line 175 therefore always sees 1.
-		PlayerPrefs.SetFloat("Music_Volume", 1f);
-		PlayerPrefs.SetFloat("SFX_Volume", 1f);
+		// Both volume preferences keep what the player stored and are set to 1 only when none
+		// was stored yet, so the read below never sees a missing value.
+		PlayerPrefs.SetFloat("Music_Volume", PlayerPrefs.GetFloat("Music_Volume", 1f));
+		PlayerPrefs.SetFloat("SFX_Volume", PlayerPrefs.GetFloat("SFX_Volume", 1f));
 		
 		
 		
@@ -217,8 +217,8 @@ public class ai : MonoBehaviour {
 		//get the position of the mouse each frame
 		worldMouse = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		
-		//escape pauses
-		if(Input.GetKeyDown(KeyCode.Escape))
+		//escape pauses, but not behind the win menu, where the fade has stopped time
+		if(Input.GetKeyDown(KeyCode.Escape)&&!victory)
 			PauseQuick();
 		
 		
@@ -373,6 +373,16 @@ public class ai : MonoBehaviour {
 	public void UpdateRedFuse()
 	{
 		i=0;
+		// The bomb marked before goes back to white while its red fuse shows, so only the bomb
+		// picked below stays red.
+		if(redBomb!=null&&redBomb.transform.FindChild("redfuse").gameObject.activeSelf)
+		{
+			redBomb.transform.FindChild("whitefuse_glow").gameObject.SetActive(true);
+			redBomb.transform.FindChild("whitefuse").gameObject.SetActive(true);
+			
+			redBomb.transform.FindChild("redfuse_glow").gameObject.SetActive(false);
+			redBomb.transform.FindChild("redfuse").gameObject.SetActive(false);
+		}
 		redBomb = null;
 		
 		// The first pass seeds redBomb with the first occupied slot, so the second pass has a bomb
@@ -419,8 +429,8 @@ public class ai : MonoBehaviour {
 		}
 		
 		
-		// Only the chosen bomb's fuse children are switched to red. Nothing here turns a bomb that
-		// was red before back to white. The children must be named exactly "whitefuse_glow",
+		// Only the chosen bomb's fuse children are switched to red; the one red before was turned
+		// back to white above. The children must be named exactly "whitefuse_glow",
 		// "whitefuse", "redfuse_glow" and "redfuse".
 		if(redBomb!=null)
 		{
@@ -462,8 +472,7 @@ public class ai : MonoBehaviour {
 		{
 			Time.timeScale = 1;
 			running = true;
-			// The volume is re-read on resume. Start has just written 1 into this preference, so
-			// it reads 1 unless something else writes it later.
+			// The volume is re-read on resume, so a preference changed meanwhile takes effect.
 			audio.volume = PlayerPrefs.GetFloat("SFX_Volume");
 		}
 	}
@@ -1064,9 +1073,9 @@ public class ai : MonoBehaviour {
 			// The pause box is drawn whenever running is false, whether Escape or something else
 			// cleared it.
 			GUI.Box(new Rect(Screen.width*3/10,Screen.height*2/10,Screen.width*4/10,Screen.height*6/10),"Paused");
-			// Resume only sets running. Time.timeScale is left as it is.
+			// Resume unpauses the same way as Escape, so time runs again.
 			if(GUI.Button(new Rect(Screen.width*35/100,Screen.height*23/100,Screen.width*30/100,Screen.height*16/100),"Resume"))
-				running = true;
+				PauseQuick();
 			if(GUI.RepeatButton(new Rect(Screen.width*35/100,Screen.height*23/100+Screen.height*19/100,Screen.width*30/100,Screen.height*16/100),"Restart"))
 				Application.LoadLevel(Application.loadedLevel);
 			if(GUI.Button(new Rect(Screen.width*35/100,Screen.height*23/100+Screen.height*38/100,Screen.width*30/100,Screen.height*16/100),"Quit to Menu"))

@@ -206,10 +206,10 @@ public class al : MonoBehaviour
         // Level button fail.
         scoreBoard = ((Scoreboard)(((Scoreboard)GameObject.FindGameObjectWithTag("Manager").GetComponent(typeof(Scoreboard)))));
         level_properties = ((Level_Properties)(((Level_Properties)GameObject.FindGameObjectWithTag("MainCamera").GetComponent(typeof(Level_Properties)))));
-        // Both volumes are written as 1 on every level start, so any earlier value is replaced
-        // before it is read back on the next lines.
-        PlayerPrefs.SetFloat("Music_Volume", 1f);
-        PlayerPrefs.SetFloat("SFX_Volume", 1f);
+        // Both volumes keep what the player stored and are written as 1 only when none was
+        // stored yet, so the read on the next line never sees a missing value.
+        PlayerPrefs.SetFloat("Music_Volume", PlayerPrefs.GetFloat("Music_Volume", 1f));
+        PlayerPrefs.SetFloat("SFX_Volume", PlayerPrefs.GetFloat("SFX_Volume", 1f));
         audio.volume = PlayerPrefs.GetFloat("SFX_Volume");
         // The palette starts fully hidden below the screen, which matches boxShow being false.
         boxY = Screen.height;
@@ -233,10 +233,11 @@ public class al : MonoBehaviour
     {
         // Read every frame because the spawn buttons in OnGUI place new pieces at this point.
         worldMouse = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        if (Input.GetKeyDown(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape) && !victory)
         {
             // Escape toggles the time scale directly without touching the pause menu layout. OnGUI
-            // follows the running flag this sets.
+            // follows the running flag this sets. Behind the victory menu it does nothing, so the
+            // time the fade stopped stays stopped.
             PauseQuick();
         }
         // Re-arms spawning only on release. As a result, holding the button over a RepeatButton
@@ -374,6 +375,15 @@ public class al : MonoBehaviour
     public void UpdateRedFuse()
     {
         i = 0;
+        // The bomb marked before goes back to white while its red fuse shows, so only the bomb
+        // chosen below stays red.
+        if ((redBomb != null) && redBomb.transform.FindChild("redfuse").gameObject.activeSelf)
+        {
+            redBomb.transform.FindChild("whitefuse_glow").gameObject.SetActive(true);
+            redBomb.transform.FindChild("whitefuse").gameObject.SetActive(true);
+            redBomb.transform.FindChild("redfuse_glow").gameObject.SetActive(false);
+            redBomb.transform.FindChild("redfuse").gameObject.SetActive(false);
+        }
         redBomb = null;
         // First pass: take the first occupied slot as the starting candidate. The loop ends either
         // when it finds one or after checking all 12 slots.
@@ -405,7 +415,8 @@ public class al : MonoBehaviour
             }
             i = Convert.ToInt32((i + 1));
         }
-        // Only the chosen bomb's four children are switched. Each bomb needs children named
+        // Only the chosen bomb's four children are switched to red; the one red before was turned
+        // back to white above. Each bomb needs children named
         // "whitefuse_glow", "whitefuse", "redfuse_glow" and "redfuse".
         if ((redBomb != null))
         {
@@ -447,8 +458,7 @@ public class al : MonoBehaviour
         {
             Time.timeScale = ((float)(1));
             running = true;
-            // The volume is read again on resume. Start writes it as 1, so here it becomes 1
-            // unless something else changed the preference.
+            // The volume is read again on resume, so a preference changed meanwhile takes effect.
             audio.volume = PlayerPrefs.GetFloat("SFX_Volume");
         }
     }

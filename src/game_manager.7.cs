@@ -171,13 +171,13 @@ public partial class Game_Manager : MonoBehaviour
 	public virtual void BuyBombUpgrade(string[] type)
 	{
 		PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money", 0) - upgradeList.getBombUpgrade(UnityBuiltins.parseInt(type[0]), UnityBuiltins.parseInt(type[1])).cost);
-		// The upgrade leaving the slot goes back to status 1 before the bought one is marked 2 and
-		// placed into the slot.
+		// The upgrade leaving the slot goes back to status 1 and its per-spawn cost comes off the
+		// type's cost before the bought one is marked 2 and placed into the slot.
 		upgradeList.bombTypes[UnityBuiltins.parseInt(type[0])].activeUpgrades[UnityBuiltins.parseInt(type[2])].status = 1;
+		upgradeList.bombTypes[UnityBuiltins.parseInt(type[0])].perSpawnCost = upgradeList.bombTypes[UnityBuiltins.parseInt(type[0])].perSpawnCost - upgradeList.bombTypes[UnityBuiltins.parseInt(type[0])].activeUpgrades[UnityBuiltins.parseInt(type[2])].perSpawnCost;
 		upgradeList.getBombUpgrade(UnityBuiltins.parseInt(type[0]), UnityBuiltins.parseInt(type[1])).status = 2;
 		upgradeList.bombTypes[UnityBuiltins.parseInt(type[0])].activeUpgrades[UnityBuiltins.parseInt(type[2])] = upgradeList.bomb_upgrades[UnityBuiltins.parseInt(type[0])][UnityBuiltins.parseInt(type[1])];
-		// The upgrade's perSpawnCost is added to the type's cost and is not taken back out for the
-		// replaced upgrade.
+		// The upgrade's perSpawnCost is added to the type's cost.
 		upgradeList.bombTypes[UnityBuiltins.parseInt(type[0])].perSpawnCost = upgradeList.bombTypes[UnityBuiltins.parseInt(type[0])].perSpawnCost + upgradeList.bomb_upgrades[UnityBuiltins.parseInt(type[0])][UnityBuiltins.parseInt(type[1])].perSpawnCost;
 		audio.PlayOneShot(upgradeSound, PlayerPrefs.GetFloat("SFX_Volume", 1f));
 		expandedType = -1;

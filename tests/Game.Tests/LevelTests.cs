@@ -51,6 +51,7 @@ public class LevelTests
         Assert.NotNull(Drawn(d => d.Text == "+$20"));   // the cash a broken ore earns
         Assert.Equal(0, PlayerPrefs.GetInt("Green Gulchbeat"));
         Do("key space", "wait 6");
+        Assert.Equal(0, Time.timeScale);   // the victory fade stops the level within its 0.75 s
         Assert.NotNull(Drawn(d => d.Text == "*New Highscore!*"));
         Assert.NotNull(Drawn(d => d.Text == "RANK UP!"));
         Assert.Equal(1, PlayerPrefs.GetInt("Green Gulchbeat"));
@@ -161,6 +162,11 @@ public class LevelTests
         Do("key .");
         Assert.Equal(2, Time.timeScale);
         Assert.NotNull(Drawn(d => d.Text == "Game Speed: 2x"));
+        Start("Green Gulch");   // a replay after a best of 200 banked its 20 xp: the rank bar shows 20 of rank 1's 40
+        PlayerPrefs.SetInt("Green Gulchscore", 200);
+        PlayerPrefs.SetInt("xp", 20);
+        Do("move 1056 690", "frames 2");
+        Assert.NotNull(Drawn(d => d.Style == "HUDxp2" && d.Text == "50%"));
     }
 
     // Job 15
