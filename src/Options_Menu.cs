@@ -236,13 +236,15 @@ public class Options_Menu : MonoBehaviour
 
     public virtual void Update()
     {
-        // While rebinding, Escape only leaves the keybinding page. Otherwise it saves the slider
-        // values and returns to the main menu, just as the back button does.
+        // While rebinding, Escape only leaves the keybinding page and drops a pending binding.
+        // Otherwise it saves the slider values and returns to the main menu, just as the back
+        // button does.
         if (Input.GetKeyDown("escape"))
         {
             if (this.bindingKeys)
             {
                 this.bindingKeys = false;
+                this.changingKey = string.Empty;
             }
             else
             {
@@ -525,7 +527,10 @@ public class Options_Menu : MonoBehaviour
         {
             GUI.Box(new Rect(Screen.width * 0.5f - Screen.height / this.aspect * 0.4f, Screen.height * 0.27f - this.scroll, Screen.height / this.aspect * 0.25f, Screen.height * 0.06f), "Keybindings", this.FancyFont2);
             if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height / this.aspect * 0.16f, Screen.height * 0.27f - this.scroll, Screen.height / this.aspect * 0.26f, Screen.height * 0.06f), "Back to Options", this.FancyFont3))
+            {
                 this.bindingKeys = false;
+                this.changingKey = string.Empty;
+            }
 
             GUI.Box(new Rect(Screen.width * 0.5f - Screen.height / this.aspect * 0.4f, Screen.height * 0.35f - this.scroll, Screen.height / this.aspect * 0.3f, Screen.height * 0.05f), "Game Mechanics", this.FancyFont);
             // spawn bomb
@@ -660,9 +665,9 @@ public class Options_Menu : MonoBehaviour
             }
             else if (c == "\n"[0] || c == "\r"[0])
             {
-                PlayerPrefs.SetString(key + "Key", "enter");
+                PlayerPrefs.SetString(key + "Key", "return");
                 this.changingKey = string.Empty;
-                return "enter";
+                return "return";
             }
             else if (string.Empty + c == " ")
             {
@@ -672,9 +677,13 @@ public class Options_Menu : MonoBehaviour
             }
             else
             {
-                PlayerPrefs.SetString(key + "Key", string.Empty + c);
+                // Shift and caps lock change the typed character but not the key, so the name is
+                // the unshifted character of a US keyboard, as Unity's key names are.
+                int shifted = "~!@#$%^&*()_+{}|:\"<>?".IndexOf(c);
+                string name = string.Empty + (shifted >= 0 ? "`1234567890-=[]\\;',./"[shifted] : char.ToLowerInvariant(c));
+                PlayerPrefs.SetString(key + "Key", name);
                 this.changingKey = string.Empty;
-                return string.Empty + c;
+                return name;
             }
         }
 
@@ -860,9 +869,12 @@ public class Options_Menu : MonoBehaviour
             this.showConfirm = false;
         if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.05f * scaleFactor, Screen.height * 0.5f + Screen.height * 0.11f * scaleFactor, Screen.height * 0.3f * scaleFactor, Screen.height * 0.07f * scaleFactor), string.Empty, this.ConfirmYes))
         {
-            // Removes every PlayerPrefs key, including the bindings and options. The values
-            // already loaded into this screen's fields are not reset.
+            // Removes every PlayerPrefs key, including the bindings and options. The fields that
+            // this screen writes back are reset to their defaults, so the cleared options stay so.
             PlayerPrefs.DeleteAll();
+            this.trailsEnabled = this.tutorialEnabled = this.edgeScroll = true;
+            this.M_Vol = this.SFX_Vol = 100;
+            this.ScrollSpeed = 1;
             this.showConfirm = false;
         }
     }

@@ -118,7 +118,6 @@ public class tutorial : MonoBehaviour
 			yield return StartCoroutine(WaitForConfirmation());
 		}
 		Debug.Log("Moving to stage 2");
-		StartCoroutine(WaitForConfirmation());
 		while (this.stage == 2) {
 			GameObject[] ore = GameObject.FindGameObjectsWithTag("Ore");
 			temp_anchor = new Vector2[ore.Length];
@@ -337,9 +336,9 @@ public class tutorial : MonoBehaviour
 		bool wait = true;
 		while (wait) {
 			GameObject[] ores = GameObject.FindGameObjectsWithTag("Ore");
-			// The ore-breaking step counts as done only when exactly one ore is left. The tag is
+			// The ore-breaking step counts as done once at most one ore is left. The tag is
 			// checked every half second.
-			if (ores.Length == 1) {
+			if (ores.Length <= 1) {
 				subStageConfirm1 = true;
 				wait = false;
 			}

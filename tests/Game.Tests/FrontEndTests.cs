@@ -48,7 +48,8 @@ public class FrontEndTests
     }
 
     // The resolution list sets the screen; the key page shows the F1-F4 bomb quick-selects that play uses and
-    // binds a typed key; toggles and the back button save their prefs.
+    // binds a typed key by its key name, and leaving it drops a pending binding; toggles and the back button save
+    // their prefs.
     [Fact]
     public void OptionsSetResolutionRebindKeysAndSaveTheirPrefs()
     {
@@ -60,6 +61,10 @@ public class FrontEndTests
         foreach (var key in new[] { "f1", "f2", "f3", "f4" }) Assert.NotNull(Drawn(d => d.Kind == "Button" && d.Text == key));
         Do("click space", "key x");
         Assert.Equal("x", PlayerPrefs.GetString("spawnBombKey"));
+        Do("click x", "key escape", "type z");   // Escape drops the pending binding
+        Assert.Equal("x", PlayerPrefs.GetString("spawnBombKey"));
+        Do("click Keybindings", "click x", "type Z");   // a shifted letter binds the key's name
+        Assert.Equal("z", PlayerPrefs.GetString("spawnBombKey"));
         Do("click Back to Options", "scroll -5", "wait 0.5");
         var label = Drawn(d => d.Text == "Edge Scrolling");
         var toggle = Drawn(d => d.Kind == "Toggle" && d.Rect.y == label.Rect.y);

@@ -40,6 +40,8 @@ public class HazardTests
         Do("click " + At(GameObject.Find("Popup_Dispenser").transform.position));
         Assert.Null(GameObject.Find("Popup_Dispenser"));
         Assert.NotNull(GameObject.Find("Popup_Ore"));
+        Do("click blueContinue", "frames 1");   // one Continue moves the sequence on to the next stage
+        Assert.Contains("Moving to stage 3", Printed);
 
         Do("load options_menu", "wait 2.5", "scroll -5", "wait 0.5");
         var label = Drawn(d => d.Text == "Enable Tutorial");
