@@ -46,7 +46,7 @@ public class IdolDial : MonoBehaviour {
 			}
 			
 			dial_turn_total += (last_z - transform.eulerAngles.z);
-			dial_turn_total -= drop_rate*Time.deltaTime;
+			dial_turn_total -= drop_rate*0.1f;
 			
 			if (dial_turn_total < 0) {
 				dial_turn_total = 0;

@@ -77,6 +77,7 @@ public class Jukebox : MonoBehaviour
 	public void PlayNextTrack()
 	{
 		audio.volume = PlayerPrefs.GetFloat("Music_Volume", 1);
+		if(music_tracks.Length == 0) return;
 		
 		// Grab new track index
 		int t = Random.Range(0, music_tracks.Length);

@@ -30,7 +30,7 @@ public class Litterbug : Bomb_Default
 		StartCoroutine(OutOfBoundsCheck());
 		in_pipe = false;
 		explosion_fx = explosion_bomb;
-		StartCoroutine(FuseOMeter());
+		if(fuseometer) StartCoroutine(FuseOMeter());
 		// Trail autodestruct stays off while the bomb lives, so the trail survives until
 		// SelfDestruct detaches it.
 		waterproof = true;
@@ -170,15 +170,16 @@ public class Litterbug : Bomb_Default
 	public override void KillFuse()
 	{
 		
-		// The fuse children may be gone; failures are swallowed so fuse_lit is still cleared.
+		// The fuse children may be gone; failures are swallowed so fuse_lit is still cleared. The
+		// countdown and ticker are stopped first, so a missing child cannot leave them running.
 		try
 		{
+			StopCoroutine("Countdown");
+			StopCoroutine("Timer");
 			transform.FindChild("whitefuse_glow").gameObject.SetActive(false);
 			transform.FindChild("whitefuse").gameObject.SetActive(false);
 			transform.FindChild("redfuse_glow").gameObject.SetActive(false);
 			transform.FindChild("redfuse").gameObject.SetActive(false);
-			StopCoroutine("Countdown");
-			StopCoroutine("Timer");
 		}
 		catch(System.Exception)
 		{

@@ -21,12 +21,13 @@ public class LitterbugCollideO : MonoBehaviour
 		int i = 0;
 		while(i < numCollisions)
 		{
-			// Several events in one call spawn several fragments, because Destroy only takes
-			// effect at the end of the frame.
+			// Destroy only takes effect at the end of the frame, so the loop stops at the first
+			// event to spawn one fragment.
 			if(gameObject.rigidbody)
 			{
 				UnityEngine.Object.Instantiate(ore_frag, transform.position, Quaternion.identity);
 				UnityEngine.Object.Destroy(gameObject);
+				break;
 			}
 			i += 1;
 		}

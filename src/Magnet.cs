@@ -190,9 +190,10 @@ public class Magnet : MonoBehaviour
 			}
 		}
 		// The restore follows the last repulse choice, because repulse is not cleared on
-		// deactivation.
+		// deactivation. It happens once, on the release that ends the right click.
 		if (Input.GetMouseButtonUp(1) && saved_state)
 		{
+			saved_state = false;
 			if (repulse)
 			{
 				this.ActivateRepulse();
@@ -249,7 +250,7 @@ public class Magnet : MonoBehaviour
 					else
 					{
 						this.Activate();
-						AudioSource.PlayClipAtPoint(magnetOn_sound, ((Component)manager).gameObject.transform.position + Vector3.Normalize(((Component)this).transform.position - ((Component)manager).gameObject.transform.position), PlayerPrefs.GetFloat("SFX_Volume", 1f));
+						if (magnet_active) AudioSource.PlayClipAtPoint(magnetOn_sound, ((Component)manager).gameObject.transform.position + Vector3.Normalize(((Component)this).transform.position - ((Component)manager).gameObject.transform.position), PlayerPrefs.GetFloat("SFX_Volume", 1f));
 					}
 					yield break;
 				}

@@ -108,12 +108,11 @@ public class UpgradeList : MonoBehaviour {
 							if(boughtUpgrades[u] == bomb_upgrades[i][j].effect)
 							{
 								bomb_upgrades[i][j].status = 1;
-								// This reuses u from the outer loop. When it ends u equals
-								// upgrades.Length, so the outer loop over boughtUpgrades stops
-								// after the first match.
-								for(u = 0;u < upgrades.Length;u++)
+								// The active list has its own index, so the outer loop over
+								// boughtUpgrades goes on from this match.
+								for(int a = 0;a < upgrades.Length;a++)
 								{
-									if(upgrades[u] == bomb_upgrades[i][j].effect)
+									if(upgrades[a] == bomb_upgrades[i][j].effect)
 									{
 										bomb_upgrades[i][j].status = 2;
 										for(int e = 0;e < bombTypes[i].slots;e++)

@@ -7,8 +7,8 @@ public class VentBurn : MonoBehaviour {
 	private bool flame_active;
 
 	/// <summary>
-	/// Each bomb entering starts another check coroutine; while any bomb stays, the stay callback
-	/// keeps the flag set.
+	/// Each bomb entering restarts the one check coroutine; while any bomb stays, the stay
+	/// callback keeps the flag set.
 	/// </summary>
 	void OnTriggerEnter (Collider collision)
 	{
@@ -16,7 +16,8 @@ public class VentBurn : MonoBehaviour {
 		{
 			Flame.SetActive(true);
 			flame_active = true;
-			StartCoroutine(AlwaysCheck());
+			StopCoroutine("AlwaysCheck");
+			StartCoroutine("AlwaysCheck");
 		}
 	}
 

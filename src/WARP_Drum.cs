@@ -278,16 +278,19 @@ public class WARP_Drum : Bomb_Default
     
     public override void KillFuse()
     {
-        // Any exception from a missing fuse child is swallowed on purpose, so the fuse coroutines
-        // might not be stopped in that case, while fuse_lit is always cleared.
+        // Any exception from a missing fuse child is swallowed on purpose, while fuse_lit is always
+        // cleared. The fuse coroutines, and a warble already begun, are stopped first.
         try
         {
+            StopCoroutine("Countdown");
+            StopCoroutine("Timer");
+            StopCoroutine("TagOres");
+            StopCoroutine("Glow_Grow");
+            transform.FindChild("field").gameObject.SetActive(false);
             transform.FindChild("whitefuse_glow").gameObject.SetActive(false);
             transform.FindChild("whitefuse").gameObject.SetActive(false);
             transform.FindChild("redfuse_glow").gameObject.SetActive(false);
             transform.FindChild("redfuse").gameObject.SetActive(false);
-            StopCoroutine("Countdown");
-            StopCoroutine("Timer");
         }
         catch (Exception)
         {

@@ -16,20 +16,16 @@ public class Water_Properties : MonoBehaviour {
 			transform.FindChild("WaterCurrents").gameObject.SetActive(true);
 			transform.FindChild("WaterIdle").gameObject.SetActive(false);
 			if(current > 0){
-				// The particle children are optional, so a missing one is swallowed, but any
-				// children toggled before it keep their new state.
-				try{
-				transform.FindChild("Particles_Right").gameObject.SetActive(true);
-				transform.FindChild("Particles_Left").gameObject.SetActive(false);
-				transform.FindChild("Particles_Still").gameObject.SetActive(false);
-				}catch(System.Exception ){}
+				// The particle children are optional, so a missing one is swallowed on its own and
+				// the others are still toggled.
+				try{ transform.FindChild("Particles_Right").gameObject.SetActive(true); }catch(System.Exception ){}
+				try{ transform.FindChild("Particles_Left").gameObject.SetActive(false); }catch(System.Exception ){}
+				try{ transform.FindChild("Particles_Still").gameObject.SetActive(false); }catch(System.Exception ){}
 			}
 			else{
-				try{
-				transform.FindChild("Particles_Left").gameObject.SetActive(true);
-				transform.FindChild("Particles_Right").gameObject.SetActive(false);
-				transform.FindChild("Particles_Still").gameObject.SetActive(false);
-				}catch(System.Exception ){}
+				try{ transform.FindChild("Particles_Left").gameObject.SetActive(true); }catch(System.Exception ){}
+				try{ transform.FindChild("Particles_Right").gameObject.SetActive(false); }catch(System.Exception ){}
+				try{ transform.FindChild("Particles_Still").gameObject.SetActive(false); }catch(System.Exception ){}
 			}
 			
 		}

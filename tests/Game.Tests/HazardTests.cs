@@ -106,6 +106,17 @@ public class HazardTests
         Assert.True(LastBomb.transform.position.y > 6);
         Do("wait 2");
         Assert.Empty(GameObject.FindGameObjectsWithTag("Bomb"));
+
+        // Two bombs resting side by side on a bridge, with the fire vent dragged over both at once: it stays lit.
+        Level("The Cork");
+        PlayerPrefs.SetInt("devMode", 1);
+        var vent = GameObject.Find("Fire_Vent").transform;
+        Do("rclick " + At(new Vector3(0.2f, -4.8f, 800)), "wait 0.5", "click bridgeGUI", "key space", "wait 1.5");
+        var first = LastBomb.transform.position;
+        Do("key e", "drag " + At(first) + " " + At(first + new Vector3(-1, 0, 0)), "key e", "key space", "wait 1.5");
+        Do("key e", "drag " + At(vent.position) + " " + At(first + new Vector3(-0.5f, 0, 0)), "key e", "wait 1");
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Bomb").Length);
+        Assert.True(vent.GetComponent<VentBurn>().Flame.activeSelf);
     }
 
     // Job 19: a bomb that strikes the idol off its centre turns the dial, and the turn raises its hands.
@@ -117,7 +128,7 @@ public class HazardTests
         var (idol, hands) = (GameObject.Find("Idol").transform, GameObject.Find("Idol_Hands").transform);
         Do("key e", "drag " + At(idol.position) + " " + At(new Vector3(0.5f, -5.5f, 800)), "key e");   // its left edge under the dispenser
         Assert.Equal(2, hands.position.y, 1);
-        Do("key space", "wait 2");
+        Do("key space", "wait 3");   // the hands sink back at drop_rate a second while the dial turns
         Assert.NotEqual(0, idol.eulerAngles.z, 1);
         Assert.True(hands.position.y < 1);   // up the screen
     }

@@ -126,6 +126,12 @@ public class LevelTests
         Assert.Equal(magnet, bomb.parent);
         Do("click " + At(new Vector3(0.2f, -2.8f, 800)));
         Assert.Null(bomb.parent);
+        // A right click on the magnet gives it back its state on release; later right releases leave it as it is.
+        var trigger = magnet.Find("magnet_trigger").GetComponent<Magnet_Trigger>();
+        Do("click " + At(new Vector3(0.2f, -2.8f, 800)), "rclick " + At(new Vector3(0.2f, -2.8f, 800)));
+        Assert.True(trigger.magnet_active);
+        Do("click " + At(new Vector3(0.2f, -2.8f, 800)), "rclick " + At(new Vector3(-4.8f, -2.8f, 800)));
+        Assert.False(trigger.magnet_active);
     }
 
     // Job 12
@@ -221,6 +227,17 @@ public class LevelTests
         drum.transform.position = new Vector3(-6, -4, 800);
         Do("wait 3");
         Assert.True(drum);
+
+        // A drum whose warble has begun stops shaking the ore once the pool puts its fuse out.
+        var ruby = GameObject.FindGameObjectsWithTag("Ore")[1].transform;
+        drum = (GameObject)UnityEngine.Object.Instantiate(Scenes.warpPrefab, new Vector3(-3, 0.5f, 800), Quaternion.identity);
+        (drum.GetComponent<WARP_Drum>().Fuse_Time, drum.rigidbody.isKinematic) = (4, true);
+        Do("wait 1.5");
+        drum.transform.position = new Vector3(-3, 4.25f, 800);
+        Do("wait 1");
+        var at = ruby.position;
+        Do("wait 1");
+        Assert.Equal(at, ruby.position);
     }
 
     // Closing the purchase dialog drops that purchase, so a later confirm buys once.
