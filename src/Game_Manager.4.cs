@@ -353,7 +353,10 @@ public partial class Game_Manager :  MonoBehaviour
 						//keys title
 						GUI.Box(new Rect(Screen.width * 0.5f - Screen.height / aspect * 0.4f, Screen.height * 0.27f - scroll, Screen.height / aspect * 0.25f, Screen.height * 0.06f), "Keybindings", FancyFont2);
 						if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height / aspect * 0.16f, Screen.height * 0.27f - scroll, Screen.height / aspect * 0.26f, Screen.height * 0.06f), "Back to Options", FancyFont3))
+						{
 							bindingKeys = false;
+							changingKey = string.Empty;
+						}
 						
 						//---------------------------------------------------game mechanics bindings---------------------------------
 						

@@ -439,12 +439,12 @@ public partial class Game_Manager : MonoBehaviour
 				changingKey = string.Empty;
 				return "backspace";
 			}
-			// Both '\n' and '\r' count as enter, because either can arrive for the same key.
+			// Both '\n' and '\r' count as the return key, because either can arrive for the same key.
 			if (k == '\n' || k == '\r')
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "enter");
+				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "return");
 				changingKey = string.Empty;
-				return "enter";
+				return "return";
 			}
 			if (Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, k) == " ")
 			{
@@ -453,7 +453,10 @@ public partial class Game_Manager : MonoBehaviour
 				return "space";
 			}
 			// Any other character is stored as a one-character name, such as "m" or ".", the same
-			// form as the defaults in UpdateKeys.
+			// form as the defaults in UpdateKeys. Shift and caps lock change the character but not
+			// the key, so the name is the unshifted character of a US keyboard, as key names are.
+			int shifted = "~!@#$%^&*()_+{}|:\"<>?".IndexOf(k);
+			k = shifted >= 0 ? "`1234567890-=[]\\;',./"[shifted] : char.ToLowerInvariant(k);
 			PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, k));
 			UnityRuntimeServices.Update(keyI, (object)k);
 			changingKey = string.Empty;

@@ -194,7 +194,9 @@ public class LevelTests
         Assert.Equal(0, Time.timeScale);
         Do("click GUIPause_options");
         Assert.NotNull(Drawn(d => d.Text == "Keybindings"));
-        Do("click menu_back");
+        Do("click Keybindings", "click space", "type Q");   // the key page binds a shifted letter by its key name
+        Assert.Equal("q", PlayerPrefs.GetString("spawnBombKey"));
+        Do("click Back to Options", "click menu_back");
         Do("click GUIPause_resume");
         Assert.Equal(1, Time.timeScale);
         Do("key escape");
