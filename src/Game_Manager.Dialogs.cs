@@ -1,4 +1,3 @@
-using Boo.Lang;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -16,14 +15,12 @@ public partial class Game_Manager : MonoBehaviour
 			{
 				// Each frame multiplies alpha by 0.92, so starting from 1 it falls below 0.05
 				// after about 36 frames (0.92^36 ≈ 0.05).
-				float num = 0.92f * fade;
-				fade = num;
-				float a = num;
-				Color color = GUI.color;
-				float num2 = (color.a = a);
-				Color color2 = (GUI.color = color);
-				GUI.Label(new Rect((float)Screen.width * 0.32f, (float)Screen.height * 0.2f, (float)Screen.width * 0.4f, (float)Screen.height * 0.05f), popupMessage, GUIPopup);
-				if (!((double)fade >= 0.05))
+				fade = 0.92f * fade;
+				Color popupColor = GUI.color;
+				popupColor.a = fade;
+				GUI.color = popupColor;
+				GUI.Label(new Rect(Screen.width * 0.32f, Screen.height * 0.2f, Screen.width * 0.4f, Screen.height * 0.05f), popupMessage, GUIPopup);
+				if (!(fade >= 0.05))
 				{
 					// A fade of -1 marks the popup finished, so the fade > 0 check skips drawing
 					// until a new popup resets it.
@@ -35,19 +32,17 @@ public partial class Game_Manager : MonoBehaviour
 		{
 			// Eases alpha toward 1: from 0 it goes 0.15, 0.2775, 0.386, and so on, approaching 1
 			// without overshoot.
-			float num3 = 0.15f + 0.85f * fade;
-			fade = num3;
-			float a2 = num3;
-			Color color3 = GUI.color;
-			float num4 = (color3.a = a2);
-			Color color4 = (GUI.color = color3);
-			GUI.Label(new Rect((float)Screen.width * 0.32f, (float)Screen.height * 0.2f, (float)Screen.width * 0.4f, (float)Screen.height * 0.05f), popupMessage, GUIPopup);
+			fade = 0.15f + 0.85f * fade;
+			Color popupColor = GUI.color;
+			popupColor.a = fade;
+			GUI.color = popupColor;
+			GUI.Label(new Rect(Screen.width * 0.32f, Screen.height * 0.2f, Screen.width * 0.4f, Screen.height * 0.05f), popupMessage, GUIPopup);
 		}
-		// GUI.color is shared immGUI state, so alpha is restored to 1 here or every later control
+		// GUI.color is shared IMGUI state, so alpha is restored to 1 here or every later control
 		// this frame would draw faded.
-		Color color5 = GUI.color;
-		float num6 = (color5.a = 1f);
-		Color color6 = (GUI.color = color5);
+		Color color = GUI.color;
+		color.a = 1f;
+		GUI.color = color;
 	}
 
 	/// <summary>
@@ -58,15 +53,15 @@ public partial class Game_Manager : MonoBehaviour
 	{
 		if (dialogActive)
 		{
-			float num = (float)Screen.height * 0.02f;
-			GUIDialog_description.fontSize = (int)(num * uiScale);
-			GUIDialog_price.fontSize = (int)(num * uiScale);
-			GUI.Box(new Rect((float)Screen.width * 0.5f - (float)Screen.height * 0.4f * uiScale, (float)Screen.height * 0.5f - (float)Screen.height * 0.2f * uiScale, (float)Screen.height * 0.8f * uiScale, (float)Screen.height * 0.4f * uiScale), string.Empty, GUIDialog_plate);
-			GUI.Box(new Rect((float)Screen.width * 0.5f - (float)Screen.height * 0.35f * uiScale, (float)Screen.height * 0.5f - (float)Screen.height * 0.11f * uiScale, (float)Screen.height * 0.7f * uiScale, (float)Screen.height * 0.15f * uiScale), "Are you sure you want to purchase the upgrade below for <color=green>$" + dialogInfo[2] + "</color>?\n\n<i><b><color=orange>" + dialogInfo[0] + "</color></b></i> - " + dialogInfo[1], GUIDialog_description);
+			float baseSize = Screen.height * 0.02f;
+			GUIDialog_description.fontSize = (int)(baseSize * uiScale);
+			GUIDialog_price.fontSize = (int)(baseSize * uiScale);
+			GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.4f * uiScale, Screen.height * 0.5f - Screen.height * 0.2f * uiScale, Screen.height * 0.8f * uiScale, Screen.height * 0.4f * uiScale), string.Empty, GUIDialog_plate);
+			GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.35f * uiScale, Screen.height * 0.5f - Screen.height * 0.11f * uiScale, Screen.height * 0.7f * uiScale, Screen.height * 0.15f * uiScale), "Are you sure you want to purchase the upgrade below for <color=green>$" + dialogInfo[2] + "</color>?\n\n<i><b><color=orange>" + dialogInfo[0] + "</color></b></i> - " + dialogInfo[1], GUIDialog_description);
 			// The preview subtracts the price from the saved money without checking for a negative
 			// result.
-			GUI.Box(new Rect((float)Screen.width * 0.5f - (float)Screen.height * 0.35f * uiScale, (float)Screen.height * 0.5f + (float)Screen.height * 0.05f * uiScale, (float)Screen.height * 0.7f * uiScale, (float)Screen.height * 0.05f * uiScale), "<color=green>$" + PlayerPrefs.GetInt("money", 0) + "</color> - <color=red>$" + dialogInfo[2] + "</color> = $" + (PlayerPrefs.GetInt("money", 0) - UnityBuiltins.parseInt(dialogInfo[2])), GUIDialog_price);
-			if (GUI.Button(new Rect((float)Screen.width * 0.5f - (float)Screen.height * 0.35f * uiScale, (float)Screen.height * 0.5f + (float)Screen.height * 0.11f * uiScale, (float)Screen.height * 0.3f * uiScale, (float)Screen.height * 0.07f * uiScale), string.Empty, GUIDialog_cancel))
+			GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.35f * uiScale, Screen.height * 0.5f + Screen.height * 0.05f * uiScale, Screen.height * 0.7f * uiScale, Screen.height * 0.05f * uiScale), "<color=green>$" + PlayerPrefs.GetInt("money", 0) + "</color> - <color=red>$" + dialogInfo[2] + "</color> = $" + (PlayerPrefs.GetInt("money", 0) - UnityBuiltins.parseInt(dialogInfo[2])), GUIDialog_price);
+			if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.35f * uiScale, Screen.height * 0.5f + Screen.height * 0.11f * uiScale, Screen.height * 0.3f * uiScale, Screen.height * 0.07f * uiScale), string.Empty, GUIDialog_cancel))
 			{
 				dialogActive = false;
 				audio.Stop();
@@ -91,7 +86,7 @@ public partial class Game_Manager : MonoBehaviour
 				}
 				return false;
 			}
-			if (GUI.Button(new Rect((float)Screen.width * 0.5f + (float)Screen.height * 0.05f * uiScale, (float)Screen.height * 0.5f + (float)Screen.height * 0.11f * uiScale, (float)Screen.height * 0.3f * uiScale, (float)Screen.height * 0.07f * uiScale), string.Empty, GUIDialog_confirm))
+			if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.05f * uiScale, Screen.height * 0.5f + Screen.height * 0.11f * uiScale, Screen.height * 0.3f * uiScale, Screen.height * 0.07f * uiScale), string.Empty, GUIDialog_confirm))
 			{
 				dialogActive = false;
 				audio.Stop();
@@ -115,26 +110,26 @@ public partial class Game_Manager : MonoBehaviour
 
 	public virtual void DrawFailScreen()
 	{
-		float num = (float)Screen.height * 0.04f;
-		GUIFail_title.fontSize = (int)(num * 1.5f);
-		GUIFail_text.fontSize = (int)num;
+		float baseSize = Screen.height * 0.04f;
+		GUIFail_title.fontSize = (int)(baseSize * 1.5f);
+		GUIFail_text.fontSize = (int)baseSize;
 		// fail_drop_down is subtracted from every y coordinate so the whole panel slides as one
 		// unit.
-		GUI.Box(new Rect((float)Screen.width * 0.5f - (float)Screen.height * 0.4f, (float)Screen.height * 0.2f - (float)fail_drop_down, (float)Screen.height * 0.8f, (float)Screen.height * 0.5f), string.Empty, GUIFail_plate);
-		if (GUI.Button(new Rect((float)Screen.width * 0.5f + (float)Screen.height * 0.13f, (float)Screen.height * 0.6f - (float)fail_drop_down, (float)Screen.height * 0.23f, (float)Screen.height * 0.08f), string.Empty, GUIFail_restart))
+		GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.4f, Screen.height * 0.2f - fail_drop_down, Screen.height * 0.8f, Screen.height * 0.5f), string.Empty, GUIFail_plate);
+		if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.13f, Screen.height * 0.6f - fail_drop_down, Screen.height * 0.23f, Screen.height * 0.08f), string.Empty, GUIFail_restart))
 		{
 			Application.LoadLevel(Application.loadedLevel);
 		}
-		if (GUI.Button(new Rect((float)Screen.width * 0.5f - (float)Screen.height * 0.35f, (float)Screen.height * 0.6f - (float)fail_drop_down, (float)Screen.height * 0.23f, (float)Screen.height * 0.08f), string.Empty, GUIFail_quit))
+		if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.35f, Screen.height * 0.6f - fail_drop_down, Screen.height * 0.23f, Screen.height * 0.08f), string.Empty, GUIFail_quit))
 		{
 			Application.LoadLevel("main_menu");
 		}
-		if (GUI.Button(new Rect((float)Screen.width * 0.5f - (float)Screen.height * 0.11f, (float)Screen.height * 0.6f - (float)fail_drop_down, (float)Screen.height * 0.23f, (float)Screen.height * 0.08f), string.Empty, GUIFail_select))
+		if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.11f, Screen.height * 0.6f - fail_drop_down, Screen.height * 0.23f, Screen.height * 0.08f), string.Empty, GUIFail_select))
 		{
 			Application.LoadLevel("level_select");
 		}
-		GUI.Box(new Rect((float)Screen.width * 0.5f - (float)Screen.height * 0.35f, (float)Screen.height * 0.37f - (float)fail_drop_down, (float)Screen.height * 0.7f, (float)Screen.height * 0.05f), string.Empty + Application.loadedLevelName, GUIFail_title);
-		GUI.Box(new Rect((float)Screen.width * 0.5f - (float)Screen.height * 0.35f, (float)Screen.height * 0.47f - (float)fail_drop_down, (float)Screen.height * 0.7f, (float)Screen.height * 0.05f), " All ore veins have left the cave.", GUIFail_text);
+		GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.35f, Screen.height * 0.37f - fail_drop_down, Screen.height * 0.7f, Screen.height * 0.05f), string.Empty + Application.loadedLevelName, GUIFail_title);
+		GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.35f, Screen.height * 0.47f - fail_drop_down, Screen.height * 0.7f, Screen.height * 0.05f), " All ore veins have left the cave.", GUIFail_text);
 	}
 
 	public virtual System.Collections.IEnumerator WaitForConfirmation(object[] @params)
@@ -192,14 +187,14 @@ public partial class Game_Manager : MonoBehaviour
 		// The key is per level, so hints purchased on one level stay purchased on replays of that
 		// level only.
 		PlayerPrefs.SetInt(Application.loadedLevelName + "hints_purchased", 1);
-		GameObject[] array = level_properties.trigger_hints;
-		for (int i = 0; i < array.Length; i++)
+		GameObject[] hints = level_properties.trigger_hints;
+		for (int i = 0; i < hints.Length; i++)
 		{
 			// Null entries in trigger_hints are skipped; if all are null, hints_active keeps its
 			// previous value.
-			if (!(array[i] == null))
+			if (!(hints[i] == null))
 			{
-				array[i].SetActive(true);
+				hints[i].SetActive(true);
 				hints_active = true;
 			}
 		}
@@ -277,7 +272,7 @@ public partial class Game_Manager : MonoBehaviour
 			float v = 0f;
 			// Steps toward 1.2 instead of 1 so SmoothDamp reaches 1 in finite time; stopping at 1
 			// alone would only approach it slowly.
-			while ((double)cashChangeStep < 1.0)
+			while (cashChangeStep < 1.0)
 			{
 				// Real time keeps the animation going while timeScale is 0; a frame with no
 				// elapsed time is skipped to avoid a zero deltaTime.
@@ -295,7 +290,7 @@ public partial class Game_Manager : MonoBehaviour
 
 	public virtual void DrawCashChange()
 	{
-		cashStyle.fontSize = (int)((float)Screen.height * 0.04f * 0.6f * uiScale);
+		cashStyle.fontSize = (int)(Screen.height * 0.04f * 0.6f * uiScale);
 		if (cashChangeAmount > 0)
 		{
 			GUI.color = Color.green;
@@ -306,11 +301,11 @@ public partial class Game_Manager : MonoBehaviour
 		}
 		// As cashChangeStep goes from 0 to 1, the label fades out and rises by 5% of the screen
 		// height.
-		float a = 1f - cashChangeStep;
+		float alpha = 1f - cashChangeStep;
 		Color color = GUI.color;
-		float num = (color.a = a);
-		Color color2 = (GUI.color = color);
-		GUI.Box(new Rect((float)Screen.width * 0.825f - (float)Screen.height * 0.1f * uiScale, (float)Screen.height - (float)Screen.height * 0.15f * uiScale - (float)Screen.height * 0.05f * cashChangeStep, (float)Screen.height * 0.2f * uiScale, (float)Screen.height * 0.07f * uiScale), cashChangeString, cashStyle);
+		color.a = alpha;
+		GUI.color = color;
+		GUI.Box(new Rect(Screen.width * 0.825f - Screen.height * 0.1f * uiScale, Screen.height - Screen.height * 0.15f * uiScale - Screen.height * 0.05f * cashChangeStep, Screen.height * 0.2f * uiScale, Screen.height * 0.07f * uiScale), cashChangeString, cashStyle);
 		GUI.color = Color.white;
 	}
 
@@ -322,7 +317,7 @@ public partial class Game_Manager : MonoBehaviour
 		float lastFrameTime = Time.realtimeSinceStartup;
 		yield return null;
 		float v = 0f;
-		while ((double)tooltipStep < 1.0)
+		while (tooltipStep < 1.0)
 		{
 			if (!(Time.realtimeSinceStartup <= lastFrameTime))
 			{
@@ -336,27 +331,23 @@ public partial class Game_Manager : MonoBehaviour
 	public virtual void DrawConfirm(int windowID)
 	{
 		// currentScale indexes uiScaleSize and must be a valid index into it.
-		float num = uiScaleSize[currentScale];
-		float num2 = (float)Screen.height * 0.02f * num;
-		ConfirmText.fontSize = (int)(1.5f * num2);
-		ConfirmText.padding.top = (int)num2;
-		ConfirmText.padding.left = (int)(num2 * 1.25f);
-		ConfirmText.padding.right = (int)(num2 * 0.5f);
-		GUI.Box(new Rect((float)Screen.width * 0.5f - (float)Screen.height * 0.4f * num, (float)Screen.height * 0.5f - (float)Screen.height * 0.2f * num, (float)Screen.height * 0.8f * num, (float)Screen.height * 0.4f * num), string.Empty, ConfirmDialog);
-		GUI.Box(new Rect((float)Screen.width * 0.5f - (float)Screen.height * 0.35f * num, (float)Screen.height * 0.5f - (float)Screen.height * 0.11f * num, (float)Screen.height * 0.7f * num, (float)Screen.height * 0.2f * num), "Warning, this will clear all saved data and progress, you will not be able to revert this decision. Are you sure you want to continue?", ConfirmText);
-		if (GUI.Button(new Rect((float)Screen.width * 0.5f - (float)Screen.height * 0.35f * num, (float)Screen.height * 0.5f + (float)Screen.height * 0.11f * num, (float)Screen.height * 0.3f * num, (float)Screen.height * 0.07f * num), string.Empty, ConfirmNo))
+		float scale = uiScaleSize[currentScale];
+		float baseSize = Screen.height * 0.02f * scale;
+		ConfirmText.fontSize = (int)(1.5f * baseSize);
+		ConfirmText.padding.top = (int)baseSize;
+		ConfirmText.padding.left = (int)(baseSize * 1.25f);
+		ConfirmText.padding.right = (int)(baseSize * 0.5f);
+		GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.4f * scale, Screen.height * 0.5f - Screen.height * 0.2f * scale, Screen.height * 0.8f * scale, Screen.height * 0.4f * scale), string.Empty, ConfirmDialog);
+		GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.35f * scale, Screen.height * 0.5f - Screen.height * 0.11f * scale, Screen.height * 0.7f * scale, Screen.height * 0.2f * scale), "Warning, this will clear all saved data and progress, you will not be able to revert this decision. Are you sure you want to continue?", ConfirmText);
+		if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.35f * scale, Screen.height * 0.5f + Screen.height * 0.11f * scale, Screen.height * 0.3f * scale, Screen.height * 0.07f * scale), string.Empty, ConfirmNo))
 		{
 			showConfirmDialog = false;
 		}
-		if (GUI.Button(new Rect((float)Screen.width * 0.5f + (float)Screen.height * 0.05f * num, (float)Screen.height * 0.5f + (float)Screen.height * 0.11f * num, (float)Screen.height * 0.3f * num, (float)Screen.height * 0.07f * num), string.Empty, ConfirmYes))
+		if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.05f * scale, Screen.height * 0.5f + Screen.height * 0.11f * scale, Screen.height * 0.3f * scale, Screen.height * 0.07f * scale), string.Empty, ConfirmYes))
 		{
 			// Wipes every PlayerPrefs key, including money, per-level hints and devMode.
 			PlayerPrefs.DeleteAll();
 			showConfirmDialog = false;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

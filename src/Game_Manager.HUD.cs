@@ -51,9 +51,9 @@ public partial class Game_Manager : MonoBehaviour {
 		GUI.Box (new Rect ( Screen.width*0.5f + Screen.height*0.03f*uiScale, Screen.height-Screen.height*0.066f*uiScale, Screen.height*0.04f*uiScale, Screen.height*0.04f*uiScale ), string.Empty, HUDLRamp);
 		GUI.Box (new Rect ( Screen.width*0.5f + Screen.height*0.08f*uiScale, Screen.height-Screen.height*0.066f*uiScale, Screen.height*0.04f*uiScale, Screen.height*0.04f*uiScale ), string.Empty, HUDMagnet);
 
-		Color color_temp = GUI.color;
-		color_temp.a = 1;
-		GUI.color = color_temp;
+		Color color_opaque = GUI.color;
+		color_opaque.a = 1;
+		GUI.color = color_opaque;
 		GUI.Box (new Rect ( Screen.width*0.5f - Screen.height*0.12f*uiScale, Screen.height-Screen.height*0.025f*uiScale, Screen.height*0.04f*uiScale, Screen.height*0.025f*uiScale ), string.Empty+level_properties.rampStock, HUDStockItem);
 		GUI.Box (new Rect ( Screen.width*0.5f - Screen.height*0.07f*uiScale, Screen.height-Screen.height*0.025f*uiScale, Screen.height*0.04f*uiScale, Screen.height*0.025f*uiScale ), string.Empty+level_properties.bridgeStock, HUDStockItem);
 		GUI.Box (new Rect ( Screen.width*0.5f - Screen.height*0.02f*uiScale, Screen.height-Screen.height*0.025f*uiScale, Screen.height*0.04f*uiScale, Screen.height*0.025f*uiScale ), string.Empty+level_properties.blockadeStock, HUDStockItem);
@@ -333,14 +333,14 @@ public partial class Game_Manager : MonoBehaviour {
 			GUI.Box (new Rect (Screen.width*0.5f-Screen.height*0.2f*uiScale, 0, Screen.height*0.4f*uiScale, Screen.height*0.05f*uiScale), "TOOLS LOCKED", HUDxp3);
 		}
 
-		Color color_temp2 = GUI.color;
+		Color color_tooltip = GUI.color;
 		// tooltipStep is used as alpha, so the coroutine is expected to move it within 0 to 1.
 		// Alpha is set back to 1 afterwards, so other GUI drawn later in the frame is not faded.
-		color_temp2.a = tooltipStep;
-		GUI.color = color_temp2;
+		color_tooltip.a = tooltipStep;
+		GUI.color = color_tooltip;
 		GUI.Box ( new Rect (Screen.height*0.23f*uiScale, Screen.height-Screen.height*0.12f*uiScale, Screen.height*0.225f*uiScale, Screen.height*0.06f*uiScale ), GUI.tooltip, GUIBombSelect_text);
-		Color color_temp4 = GUI.color;
-		color_temp4.a = 1;
-		GUI.color = color_temp4;
+		Color color_reset = GUI.color;
+		color_reset.a = 1;
+		GUI.color = color_reset;
 	}
 }

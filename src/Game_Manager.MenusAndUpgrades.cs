@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 using System.Collections;
@@ -19,13 +18,13 @@ public partial class Game_Manager : MonoBehaviour
 		{
 			// Builds the label as "width" + "x" + "height", for example "1280x720". Starting from
 			// an empty string makes the additions string concatenations.
-			resolution = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, Screen.resolutions[r].width), "x"), Screen.resolutions[r].height);
+			resolution = string.Empty + Screen.resolutions[r].width + "x" + Screen.resolutions[r].height;
 			Screen.SetResolution(Screen.resolutions[r].width, Screen.resolutions[r].height, fullScreen);
 			// The aspect value is 2 / (width/height + 1), computed in float because height is
 			// parsed to float. For 1920x1080 it is 2 / 2.78, about 0.72, and a square screen gives
 			// 1. Screen.width is read after SetResolution, so this relies on the new size already
 			// being in effect.
-			aspect = aspect = 2 / (Screen.width / UnityScript.Lang.UnityBuiltins.parseFloat(Screen.height) - 1 + 2);
+			aspect = 2 / (Screen.width / UnityScript.Lang.UnityBuiltins.parseFloat(Screen.height) - 1 + 2);
 			showResList = false;
 		}
 	}
@@ -55,7 +54,7 @@ public partial class Game_Manager : MonoBehaviour
 			if (ScrollSpeed != PlayerPrefs.GetFloat("scroll_speed", 1))
 			{
 				PlayerPrefs.SetFloat("scroll_speed", ScrollSpeed);
-				((Camera_Controller)camera_controller).scrollMultiplier = ScrollSpeed;
+				camera_controller.scrollMultiplier = ScrollSpeed;
 			}
 			// The volume sliders run from 0 to 100 but are stored as 0 to 1, so M_Vol 50 is saved
 			// as 0.5. A missing key reads as 1, which is full volume.
@@ -67,7 +66,7 @@ public partial class Game_Manager : MonoBehaviour
 			if (SFX_Vol * 0.01f != PlayerPrefs.GetFloat("SFX_Volume", 1))
 			{
 				PlayerPrefs.SetFloat("SFX_Volume", SFX_Vol * 0.01f);
-				((Component)(this)).audio.volume = SFX_Vol * 0.01f;
+				this.audio.volume = SFX_Vol * 0.01f;
 			}
 			// Six yields make the loop wait six frames between checks.
 			yield return null;
@@ -90,8 +89,8 @@ public partial class Game_Manager : MonoBehaviour
 		GUIUpgrade_description.fontSize = (int)(baseSize * 0.5f);
 		string hover = string.Empty;
 		GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.4f, Screen.height * 0.2f, Screen.height * 0.8f, Screen.height * 0.5f), string.Empty, this.GUIRank_plate);
-		GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.4f, Screen.height * 0.3f, Screen.height * 0.45f, Screen.height * 0.05f), Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Rank ", scoreBoard.rank), " Unlocks"), this.HUDxp3);
-		if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(rank_up_type, null))
+		GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.4f, Screen.height * 0.3f, Screen.height * 0.45f, Screen.height * 0.05f), "Rank " + scoreBoard.rank + " Unlocks", this.HUDxp3);
+		if (rank_up_type != null)
 		{
 			GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.34f, Screen.height * 0.35f, Screen.height * 0.09f, Screen.height * 0.09f), rank_up_type.icons[2], this.GUIUpgrade_item);
 			if (new Rect(Screen.width * 0.5f - Screen.height * 0.34f, Screen.height * 0.35f, Screen.height * 0.09f, Screen.height * 0.09f).Contains(Event.current.mousePosition))
@@ -157,21 +156,21 @@ public partial class Game_Manager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// type true means o is an UpgradeType, and false means it is an UpgradeItem. The flag must
+	/// isType true means o is an UpgradeType, and false means it is an UpgradeItem. The flag must
 	/// match the object passed in.
 	/// </summary>
-	public virtual string rankUpHoverEvent( bool type,  object o)
+	public virtual string rankUpHoverEvent( bool isType,  object o)
 	{
 		string message;
-		if (type)
+		if (isType)
 		{
-			UpgradeType t = o as UpgradeType;
-			message = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<i><b><color=orange>", t.title), "</color></b></i> - "), t.description);
+			UpgradeType upgradeType = o as UpgradeType;
+			message = "<i><b><color=orange>" + upgradeType.title + "</color></b></i> - " + upgradeType.description;
 		}
 		else
 		{
-			UpgradeItem p = o as UpgradeItem;
-			message = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<i><b><color=orange>", p.title), "</color></b></i> - "), p.description);
+			UpgradeItem upgradeItem = o as UpgradeItem;
+			message = "<i><b><color=orange>" + upgradeItem.title + "</color></b></i> - " + upgradeItem.description;
 		}
 		return message;
 	}
@@ -188,11 +187,11 @@ public partial class Game_Manager : MonoBehaviour
 			{
 				// The indices are packed as "type,upgrade,slot" and then split, so 2, 5, 1 becomes
 				// {"2","5","1"} for the BuyBombUpgrade confirmation.
-				string[] bombUpgradeIndex = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, type), ","), upgradeIndex), ","), slotIndex).Split(new char[] {','});
+				string[] bombUpgradeIndex = (string.Empty + type + "," + upgradeIndex + "," + slotIndex).Split(new char[] {','});
 				object[] parameters = new object[] {"BuyBombUpgrade", bombUpgradeIndex};
 				// dialogInfo holds title, description and cost, in that order, for the
 				// confirmation dialog.
-				dialogInfo = new string[] {Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, upgradeList.getBombUpgrade(type, upgradeIndex).title), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, upgradeList.getBombUpgrade(type, upgradeIndex).description), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, upgradeList.getBombUpgrade(type, upgradeIndex).cost)};
+				dialogInfo = new string[] {string.Empty + upgradeList.getBombUpgrade(type, upgradeIndex).title, string.Empty + upgradeList.getBombUpgrade(type, upgradeIndex).description, string.Empty + upgradeList.getBombUpgrade(type, upgradeIndex).cost};
 				StartCoroutine(UpgradeHideAnimation());
 				dialogActive = true;
 				// The coroutine is started by name so it can be stopped by name. Money is checked
@@ -201,7 +200,7 @@ public partial class Game_Manager : MonoBehaviour
 			}
 			else
 			{
-				((Component)(this)).audio.PlayOneShot(invalidSound, PlayerPrefs.GetFloat("SFX_Volume", 1));
+				this.audio.PlayOneShot(invalidSound, PlayerPrefs.GetFloat("SFX_Volume", 1));
 			}
 		}
 		else if (upgradeList.getBombUpgrade(type, upgradeIndex).status == 1)
@@ -210,7 +209,7 @@ public partial class Game_Manager : MonoBehaviour
 			// cost taken away before it is replaced.
 			upgradeList.bombTypes[type].activeUpgrades[slotIndex].status = 1;
 			upgradeList.bombTypes[type].perSpawnCost = upgradeList.bombTypes[type].perSpawnCost - upgradeList.bombTypes[type].activeUpgrades[slotIndex].perSpawnCost;
-			((Component)(this)).audio.PlayOneShot(upgradeSound, PlayerPrefs.GetFloat("SFX_Volume", 1));
+			this.audio.PlayOneShot(upgradeSound, PlayerPrefs.GetFloat("SFX_Volume", 1));
 			upgradeList.getBombUpgrade(type, upgradeIndex).status = 2;
 			upgradeList.bombTypes[type].activeUpgrades[slotIndex] = upgradeList.bomb_upgrades[type][upgradeIndex];
 			// Equipping adds the upgrade's per-spawn cost to the bomb type's cost, and unequipping
@@ -245,15 +244,15 @@ public partial class Game_Manager : MonoBehaviour
 		// the upgrade adds.
 		if (up.status == -1)
 		{
-			result = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<i><b><color=orange>", up.title), "</color></b></i> (Requires<color=red> Rank "), up.unlockLevel), "</color>)"), " - "), up.description);
+			result = "<i><b><color=orange>" + up.title + "</color></b></i> (Requires<color=red> Rank " + up.unlockLevel + "</color>) - " + up.description;
 		}
 		else if (up.status == 0)
 		{
-			result = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<i><b><color=orange>", up.title), "</color></b></i> (Costs<color=green> $"), up.cost), "</color>)"), " - "), up.description);
+			result = "<i><b><color=orange>" + up.title + "</color></b></i> (Costs<color=green> $" + up.cost + "</color>) - " + up.description;
 		}
 		else
 		{
-			result = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<i><b><color=orange>", up.title), "</color></b></i> (Adds <color=green> $"), up.perSpawnCost), "</color> to dispense cost of bomb) - "), up.description);
+			result = "<i><b><color=orange>" + up.title + "</color></b></i> (Adds <color=green> $" + up.perSpawnCost + "</color> to dispense cost of bomb) - " + up.description;
 		}
 		return result;
 	}
@@ -263,15 +262,15 @@ public partial class Game_Manager : MonoBehaviour
 		string result = string.Empty;
 		if (upgradeList.getBombUpgrade(type, upgradeIndex).status == -1)
 		{
-			result = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<i><b><color=orange>", upgradeList.getBombUpgrade(type, upgradeIndex).title), "</color></b></i> (Requires<color=red> Rank "), upgradeList.getBombUpgrade(type, upgradeIndex).unlockLevel), "</color>) - "), upgradeList.getBombUpgrade(type, upgradeIndex).description);
+			result = "<i><b><color=orange>" + upgradeList.getBombUpgrade(type, upgradeIndex).title + "</color></b></i> (Requires<color=red> Rank " + upgradeList.getBombUpgrade(type, upgradeIndex).unlockLevel + "</color>) - " + upgradeList.getBombUpgrade(type, upgradeIndex).description;
 		}
 		else if (upgradeList.getBombUpgrade(type, upgradeIndex).status == 0)
 		{
-			result = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<i><b><color=orange>", upgradeList.getBombUpgrade(type, upgradeIndex).title), "</color></b></i> (Costs<color=green> $"), upgradeList.getBombUpgrade(type, upgradeIndex).cost), "</color>) - "), upgradeList.getBombUpgrade(type, upgradeIndex).description);
+			result = "<i><b><color=orange>" + upgradeList.getBombUpgrade(type, upgradeIndex).title + "</color></b></i> (Costs<color=green> $" + upgradeList.getBombUpgrade(type, upgradeIndex).cost + "</color>) - " + upgradeList.getBombUpgrade(type, upgradeIndex).description;
 		}
 		else
 		{
-			result = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<i><b><color=orange>", upgradeList.getBombUpgrade(type, upgradeIndex).title), "</color></b></i> (Adds <color=green> $"), upgradeList.getBombUpgrade(type, upgradeIndex).perSpawnCost), "</color> to dispense cost of bomb) - "), upgradeList.getBombUpgrade(type, upgradeIndex).description);
+			result = "<i><b><color=orange>" + upgradeList.getBombUpgrade(type, upgradeIndex).title + "</color></b></i> (Adds <color=green> $" + upgradeList.getBombUpgrade(type, upgradeIndex).perSpawnCost + "</color> to dispense cost of bomb) - " + upgradeList.getBombUpgrade(type, upgradeIndex).description;
 		}
 		return result;
 	}
@@ -286,16 +285,16 @@ public partial class Game_Manager : MonoBehaviour
 			{
 				// The single index is turned into a one-element array, so "3" becomes {"3"}. This
 				// keeps the same parameter shape as the upgrade purchase.
-				string[] bombTypeIndex = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, type).Split(new char[] {','});
+				string[] bombTypeIndex = (string.Empty + type).Split(new char[] {','});
 				object[] parameters = new object[] {"BuyBombType", bombTypeIndex};
-				dialogInfo = new string[] {Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, upgradeList.getBombType(type).title), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, upgradeList.getBombType(type).description), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, upgradeList.getBombType(type).cost)};
+				dialogInfo = new string[] {string.Empty + upgradeList.getBombType(type).title, string.Empty + upgradeList.getBombType(type).description, string.Empty + upgradeList.getBombType(type).cost};
 				StartCoroutine(UpgradeHideAnimation());
 				dialogActive = true;
 				StartCoroutine("WaitForConfirmation", parameters);
 			}
 			else
 			{
-				((Component)(this)).audio.PlayOneShot(invalidSound, PlayerPrefs.GetFloat("SFX_Volume", 1));
+				this.audio.PlayOneShot(invalidSound, PlayerPrefs.GetFloat("SFX_Volume", 1));
 			}
 		}
 	}
@@ -305,17 +304,17 @@ public partial class Game_Manager : MonoBehaviour
 		string result = string.Empty;
 		if (upgradeList.getBombType(type).status == -1)
 		{
-			result = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<i><b><color=orange>", upgradeList.getBombType(type).title), "</color></b></i> (Requires <color=red>Rank "), upgradeList.getBombType(type).unlockLevel), "</color>) - "), upgradeList.getBombType(type).description);
+			result = "<i><b><color=orange>" + upgradeList.getBombType(type).title + "</color></b></i> (Requires <color=red>Rank " + upgradeList.getBombType(type).unlockLevel + "</color>) - " + upgradeList.getBombType(type).description;
 		}
 		else if (upgradeList.getBombType(type).status == 0)
 		{
-			result = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<i><b><color=orange>", upgradeList.getBombType(type).title), "</color></b></i> (Costs<color=green> $"), upgradeList.getBombType(type).cost), "</color>) - "), upgradeList.getBombType(type).description);
+			result = "<i><b><color=orange>" + upgradeList.getBombType(type).title + "</color></b></i> (Costs<color=green> $" + upgradeList.getBombType(type).cost + "</color>) - " + upgradeList.getBombType(type).description;
 		}
 		else
 		{
 			// For an owned type, the hover text shows its per-bomb dispense cost instead of the
 			// purchase cost.
-			result = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<i><b><color=orange>", upgradeList.getBombType(type).title), "</color></b></i> (Costs<color=green> $"), upgradeList.getBombType(type).perSpawnCost), "</color> per bomb) - "), upgradeList.getBombType(type).description);
+			result = "<i><b><color=orange>" + upgradeList.getBombType(type).title + "</color></b></i> (Costs<color=green> $" + upgradeList.getBombType(type).perSpawnCost + "</color> per bomb) - " + upgradeList.getBombType(type).description;
 		}
 		return result;
 	}
@@ -359,7 +358,7 @@ public partial class Game_Manager : MonoBehaviour
 		selectDynamite = PlayerPrefs.GetString("selectDynamiteKey", "f2");
 		selectLitterbug = PlayerPrefs.GetString("selectLitterbugKey", "f3");
 		selectWARP = PlayerPrefs.GetString("selectWARPKey", "f4");
-		((Input_Manager)input_manager).UpdateKeys();
+		input_manager.UpdateKeys();
 	}
 	
 	/// <summary>
@@ -427,40 +426,37 @@ public partial class Game_Manager : MonoBehaviour
 	{
 		// Typed characters from Input.inputString are checked first. Only the first one is used,
 		// because every branch returns.
-		IEnumerator keyI = ((IEnumerator)(UnityRuntimeServices.GetEnumerator(Input.inputString)));
-		while (((IEnumerator)(keyI)).MoveNext())
+		foreach (char c in Input.inputString)
 		{
-			char k = System.Convert.ToChar(((IEnumerator)(keyI)).Current);
 			// '\x8' is backspace, which is stored as "backspace" rather than as the control
 			// character.
-			if (k == '\x8')
+			if (c == '\x8')
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "backspace");
+				PlayerPrefs.SetString(key + "Key", "backspace");
 				changingKey = string.Empty;
 				return "backspace";
 			}
 			// Both '\n' and '\r' count as the return key, because either can arrive for the same key.
-			if (k == '\n' || k == '\r')
+			if (c == '\n' || c == '\r')
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "return");
+				PlayerPrefs.SetString(key + "Key", "return");
 				changingKey = string.Empty;
 				return "return";
 			}
-			if (Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, k) == " ")
+			if (string.Empty + c == " ")
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "space");
+				PlayerPrefs.SetString(key + "Key", "space");
 				changingKey = string.Empty;
 				return "space";
 			}
 			// Any other character is stored as a one-character name, such as "m" or ".", the same
 			// form as the defaults in UpdateKeys. Shift and caps lock change the character but not
 			// the key, so the name is the unshifted character of a US keyboard, as key names are.
-			int shifted = "~!@#$%^&*()_+{}|:\"<>?".IndexOf(k);
-			k = shifted >= 0 ? "`1234567890-=[]\\;',./"[shifted] : char.ToLowerInvariant(k);
-			PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, k));
-			UnityRuntimeServices.Update(keyI, (object)k);
+			int shifted = "~!@#$%^&*()_+{}|:\"<>?".IndexOf(c);
+			char keyChar = shifted >= 0 ? "`1234567890-=[]\\;',./"[shifted] : char.ToLowerInvariant(c);
+			PlayerPrefs.SetString(key + "Key", string.Empty + keyChar);
 			changingKey = string.Empty;
-			return Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, k);
+			return string.Empty + keyChar;
 		}
 		// Function, modifier and tab keys reach this point only when no character was typed this
 		// frame. Each one is caught on its key-down frame only.
@@ -468,115 +464,115 @@ public partial class Game_Manager : MonoBehaviour
 		{
 			if (Input.GetKeyDown(KeyCode.F1))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "f1");
+				PlayerPrefs.SetString(key + "Key", "f1");
 				changingKey = string.Empty;
 				return "f1";
 			}
 			if (Input.GetKeyDown(KeyCode.F2))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "f2");
+				PlayerPrefs.SetString(key + "Key", "f2");
 				changingKey = string.Empty;
 				return "f2";
 			}
 			if (Input.GetKeyDown(KeyCode.F3))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "f3");
+				PlayerPrefs.SetString(key + "Key", "f3");
 				changingKey = string.Empty;
 				return "f3";
 			}
 			if (Input.GetKeyDown(KeyCode.F4))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "f4");
+				PlayerPrefs.SetString(key + "Key", "f4");
 				changingKey = string.Empty;
 				return "f4";
 			}
 			if (Input.GetKeyDown(KeyCode.F5))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "f5");
+				PlayerPrefs.SetString(key + "Key", "f5");
 				changingKey = string.Empty;
 				return "f5";
 			}
 			if (Input.GetKeyDown(KeyCode.F6))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "f6");
+				PlayerPrefs.SetString(key + "Key", "f6");
 				changingKey = string.Empty;
 				return "f6";
 			}
 			if (Input.GetKeyDown(KeyCode.F7))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "f7");
+				PlayerPrefs.SetString(key + "Key", "f7");
 				changingKey = string.Empty;
 				return "f7";
 			}
 			if (Input.GetKeyDown(KeyCode.F8))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "f8");
+				PlayerPrefs.SetString(key + "Key", "f8");
 				changingKey = string.Empty;
 				return "f8";
 			}
 			if (Input.GetKeyDown(KeyCode.F9))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "f9");
+				PlayerPrefs.SetString(key + "Key", "f9");
 				changingKey = string.Empty;
 				return "f9";
 			}
 			if (Input.GetKeyDown(KeyCode.F10))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "f10");
+				PlayerPrefs.SetString(key + "Key", "f10");
 				changingKey = string.Empty;
 				return "f10";
 			}
 			if (Input.GetKeyDown(KeyCode.F11))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "f11");
+				PlayerPrefs.SetString(key + "Key", "f11");
 				changingKey = string.Empty;
 				return "f11";
 			}
 			if (Input.GetKeyDown(KeyCode.F12))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "f12");
+				PlayerPrefs.SetString(key + "Key", "f12");
 				changingKey = string.Empty;
 				return "f12";
 			}
 			if (Input.GetKeyDown(KeyCode.LeftShift))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "left shift");
+				PlayerPrefs.SetString(key + "Key", "left shift");
 				changingKey = string.Empty;
 				return "left shift";
 			}
 			if (Input.GetKeyDown(KeyCode.RightShift))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "right shift");
+				PlayerPrefs.SetString(key + "Key", "right shift");
 				changingKey = string.Empty;
 				return "right shift";
 			}
 			if (Input.GetKeyDown(KeyCode.LeftAlt))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "left alt");
+				PlayerPrefs.SetString(key + "Key", "left alt");
 				changingKey = string.Empty;
 				return "left alt";
 			}
 			if (Input.GetKeyDown(KeyCode.RightAlt))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "right alt");
+				PlayerPrefs.SetString(key + "Key", "right alt");
 				changingKey = string.Empty;
 				return "right alt";
 			}
 			if (Input.GetKeyDown(KeyCode.LeftControl))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "left ctrl");
+				PlayerPrefs.SetString(key + "Key", "left ctrl");
 				changingKey = string.Empty;
 				return "left ctrl";
 			}
 			if (Input.GetKeyDown(KeyCode.RightControl))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "right ctrl");
+				PlayerPrefs.SetString(key + "Key", "right ctrl");
 				changingKey = string.Empty;
 				return "right ctrl";
 			}
 			if (Input.GetKeyDown(KeyCode.Tab))
 			{
-				PlayerPrefs.SetString(Boo.Lang.Runtime.RuntimeServices.op_Addition(key, "Key"), "tab");
+				PlayerPrefs.SetString(key + "Key", "tab");
 				changingKey = string.Empty;
 				return "tab";
 			}

@@ -1,5 +1,3 @@
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 public partial class Game_Manager :  MonoBehaviour
@@ -91,7 +89,7 @@ public partial class Game_Manager :  MonoBehaviour
 					if(GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.2f, Screen.height * 0.57f, Screen.height * 0.4f, Screen.height * 0.1f), string.Empty, GUIPause_options)){
 						// Shows the current resolution as text, such as "1920x1080", on the
 						// resolution button.
-						resolution = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Screen.width), "x"), Screen.height);
+						resolution = string.Empty + Screen.width + "x" + Screen.height;
 						fullScreen = Screen.fullScreen;
 						edgeScroll = PlayerPrefs.GetInt("edgeScroll", 1) ==1;
 						tutorialEnabled = PlayerPrefs.GetInt("tutorial", 1) ==1;
@@ -254,18 +252,18 @@ public partial class Game_Manager :  MonoBehaviour
 						// Pan speed ranges from 0 to 2 and displays with two decimals, for example
 						// 1.25.
 						ScrollSpeed = GUI.HorizontalSlider(new Rect(Screen.width * 0.5f, Screen.height * 0.85f - scroll, Screen.height / aspect * 0.25f, Screen.height * 0.05f), ScrollSpeed, 0 , 2, Slider, Slide_tick);
-						GUI.Box(new Rect(Screen.width * 0.5f + Screen.height / aspect * 0.27f, Screen.height * 0.85f - scroll, Screen.height / aspect * 0.03f, Screen.height * 0.05f), RuntimeServices.op_Addition(string.Empty, ScrollSpeed.ToString("F2")), FancyFont);
+						GUI.Box(new Rect(Screen.width * 0.5f + Screen.height / aspect * 0.27f, Screen.height * 0.85f - scroll, Screen.height / aspect * 0.03f, Screen.height * 0.05f), ScrollSpeed.ToString("F2"), FancyFont);
 						
 						//SFX volume
 						GUI.Box(new Rect(Screen.width * 0.5f - Screen.height / aspect * 0.35f, Screen.height * 0.75f - scroll, Screen.height / aspect * 0.3f, Screen.height * 0.05f), "Effects Volume", FancyFont); 					
 						// The cast truncates the slider value to a whole percent.
 						SFX_Vol = (int)GUI.HorizontalSlider(new Rect(Screen.width * 0.5f, Screen.height * 0.765f - scroll, Screen.height / aspect * 0.25f, Screen.height * 0.05f), SFX_Vol, 0 , 100, Slider, Slide_tick);
-						GUI.Box(new Rect(Screen.width * 0.5f + Screen.height / aspect * 0.27f, Screen.height * 0.75f - scroll, Screen.height / aspect * 0.03f, Screen.height * 0.05f), RuntimeServices.op_Addition(string.Empty, SFX_Vol), FancyFont);
+						GUI.Box(new Rect(Screen.width * 0.5f + Screen.height / aspect * 0.27f, Screen.height * 0.75f - scroll, Screen.height / aspect * 0.03f, Screen.height * 0.05f), string.Empty + SFX_Vol, FancyFont);
 						
 						//music volume
 						GUI.Box(new Rect(Screen.width * 0.5f - Screen.height / aspect * 0.35f, Screen.height * 0.65f - scroll, Screen.height / aspect * 0.3f, Screen.height * 0.05f), "Music Volume", FancyFont); 
 						M_Vol = (int)GUI.HorizontalSlider(new Rect(Screen.width * 0.5f, Screen.height * 0.65f - scroll, Screen.height / aspect * 0.25f, Screen.height * 0.05f), M_Vol, 0 , 100, Slider, Slide_tick);
-						GUI.Box(new Rect(Screen.width * 0.5f + Screen.height / aspect * 0.27f, Screen.height * 0.65f - scroll, Screen.height / aspect * 0.03f, Screen.height * 0.05f), RuntimeServices.op_Addition(string.Empty, M_Vol), FancyFont);
+						GUI.Box(new Rect(Screen.width * 0.5f + Screen.height / aspect * 0.27f, Screen.height * 0.65f - scroll, Screen.height / aspect * 0.03f, Screen.height * 0.05f), string.Empty + M_Vol, FancyFont);
 						
 						//fullscreen
 						GUI.Box(new Rect(Screen.width * 0.5f - Screen.height / aspect * 0.35f, Screen.height * 0.55f - scroll, Screen.height / aspect * 0.3f, Screen.height * 0.05f), "Fullscreen", FancyFont);
@@ -312,7 +310,7 @@ public partial class Game_Manager :  MonoBehaviour
 							// just below the button and r = 0 is lowest. With 3 resolutions, r = 2
 							// has an offset of 0 rows and r = 0 has an offset of 2 rows.
 							for(r = 0; r < Screen.resolutions.Length; r++)
-							GUI.Window(r, new Rect(Screen.width * 0.5f , Screen.height * 0.45f - scroll + Screen.height * 0.05f + Screen.height * 0.05f * (Screen.resolutions.Length - (1+r)), Screen.height / aspect * 0.3f, Screen.height * 0.05f), resWindow, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Screen.resolutions[r].width), "x"), Screen.resolutions[r].height), resOption);
+							GUI.Window(r, new Rect(Screen.width * 0.5f , Screen.height * 0.45f - scroll + Screen.height * 0.05f + Screen.height * 0.05f * (Screen.resolutions.Length - (1+r)), Screen.height / aspect * 0.3f, Screen.height * 0.05f), resWindow, string.Empty + Screen.resolutions[r].width + "x" + Screen.resolutions[r].height, resOption);
 							GUI.depth = 1;
 						}
 
@@ -510,19 +508,19 @@ public partial class Game_Manager :  MonoBehaviour
 				if(GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.35f, Screen.height * 0.6f - victory_drop_down, Screen.height * 0.32f, Screen.height * 0.08f), string.Empty, GUIVictory_restart))			//-- Redo level
 					Application.LoadLevel(Application.loadedLevel);
 				
-				GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.4f, Screen.height * 0.33f - victory_drop_down, Screen.height * 0.8f, Screen.height * 0.08f), RuntimeServices.op_Addition(string.Empty, Application.loadedLevelName), GUIVictory_levelname);
-				GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.35f, Screen.height * 0.425f - victory_drop_down, Screen.height * 0.35f, Screen.height * 0.05f), RuntimeServices.op_Addition("Score: ", scoreBoard.score), GUIVictory_score);
+				GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.4f, Screen.height * 0.33f - victory_drop_down, Screen.height * 0.8f, Screen.height * 0.08f), string.Empty + Application.loadedLevelName, GUIVictory_levelname);
+				GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.35f, Screen.height * 0.425f - victory_drop_down, Screen.height * 0.35f, Screen.height * 0.05f), "Score: " + scoreBoard.score, GUIVictory_score);
 				// The new-highscore text is shown only when the score is strictly greater than the
 				// stored highscore. Ties show the old highscore.
 				if(scoreBoard.score > scoreBoard.highScore)
 					GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0f, Screen.height * 0.425f - victory_drop_down, Screen.height * 0.35f, Screen.height * 0.05f), "*New Highscore!*", GUIVictory_score);
 				else
-					GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0f, Screen.height * 0.425f - victory_drop_down, Screen.height * 0.35f, Screen.height * 0.05f), RuntimeServices.op_Addition("Highscore: ", scoreBoard.highScore), GUIVictory_score);
+					GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0f, Screen.height * 0.425f - victory_drop_down, Screen.height * 0.35f, Screen.height * 0.05f), "Highscore: " + scoreBoard.highScore, GUIVictory_score);
 
 				// The XP bar runs from the current rank label on the left to the next rank on the
 				// right.
-				GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.35f, Screen.height * 0.475f - victory_drop_down, Screen.height * 0.05f, Screen.height * 0.05f), RuntimeServices.op_Addition(string.Empty, scoreBoard.rank), GUIVictory_score);
-				GUI.Box(new Rect(Screen.width * 0.5f + Screen.height * 0.3f, Screen.height * 0.475f - victory_drop_down, Screen.height * 0.05f, Screen.height * 0.05f), RuntimeServices.op_Addition(string.Empty, scoreBoard.rank + 1), GUIVictory_score);
+				GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.35f, Screen.height * 0.475f - victory_drop_down, Screen.height * 0.05f, Screen.height * 0.05f), string.Empty + scoreBoard.rank, GUIVictory_score);
+				GUI.Box(new Rect(Screen.width * 0.5f + Screen.height * 0.3f, Screen.height * 0.475f - victory_drop_down, Screen.height * 0.05f, Screen.height * 0.05f), string.Empty + (scoreBoard.rank + 1), GUIVictory_score);
 
 				if(rankUp){	
 					//XP bar without progress
@@ -532,11 +530,11 @@ public partial class Game_Manager :  MonoBehaviour
 					// Ranks[rank] = 100, Ranks[rank+1] = 300, round_xp = 50 and replay_offset = 0,
 					// the text is +25%. This needs a Ranks entry at rank+1. The 1f factor forces
 					// float division.
-					GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.35f, Screen.height * 0.525f - victory_drop_down, Screen.height * 0.35f, Screen.height * 0.05f), RuntimeServices.op_Addition(RuntimeServices.op_Addition("XP: +", (100*((scoreBoard.round_xp-replay_offset)/(1f*game_properties.Ranks[scoreBoard.rank+1]-game_properties.Ranks[scoreBoard.rank]))).ToString("F0")), "%"), GUIVictory_score);
+					GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.35f, Screen.height * 0.525f - victory_drop_down, Screen.height * 0.35f, Screen.height * 0.05f), "XP: +" + (100*((scoreBoard.round_xp-replay_offset)/(1f*game_properties.Ranks[scoreBoard.rank+1]-game_properties.Ranks[scoreBoard.rank]))).ToString("F0") + "%", GUIVictory_score);
 					// Green cash text. The colour is reset to white right after so later boxes are
 					// not tinted.
 					GUI.color = new Color(5f/255f,154f/255f,0f/255f,1);
-					GUI.Box(new Rect(Screen.width * 0.5f, Screen.height * 0.525f - victory_drop_down, Screen.height * 0.35f, Screen.height * 0.05f), RuntimeServices.op_Addition("Cash: +$", (scoreBoard.round_money - replay_offset).ToString("F0")), GUIVictory_score);
+					GUI.Box(new Rect(Screen.width * 0.5f, Screen.height * 0.525f - victory_drop_down, Screen.height * 0.35f, Screen.height * 0.05f), "Cash: +$" + (scoreBoard.round_money - replay_offset).ToString("F0"), GUIVictory_score);
 					GUI.color = Color.white;
 				}
 				else{
@@ -556,7 +554,7 @@ public partial class Game_Manager :  MonoBehaviour
 						GUI.color = Color.white;
 						//Gained xp
 						GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.3f, Screen.height * 0.475f - victory_drop_down, Screen.height * 0.6f*((scoreBoard.xp-game_properties.Ranks[scoreBoard.rank])/(1f*game_properties.Ranks[scoreBoard.rank+1]-game_properties.Ranks[scoreBoard.rank])), Screen.height * 0.05f), string.Empty, HUDxp);
-						GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.3f, Screen.height * 0.475f - victory_drop_down, Screen.height * 0.6f, Screen.height * 0.05f), RuntimeServices.op_Addition((100*((scoreBoard.xp+scoreBoard.round_xp-replay_offset-game_properties.Ranks[scoreBoard.rank])/(1f*game_properties.Ranks[scoreBoard.rank+1]-game_properties.Ranks[scoreBoard.rank]))).ToString("F0"), "%"), HUDxp2);
+						GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.3f, Screen.height * 0.475f - victory_drop_down, Screen.height * 0.6f, Screen.height * 0.05f), (100*((scoreBoard.xp+scoreBoard.round_xp-replay_offset-game_properties.Ranks[scoreBoard.rank])/(1f*game_properties.Ranks[scoreBoard.rank+1]-game_properties.Ranks[scoreBoard.rank]))).ToString("F0") + "%", HUDxp2);
 					}
 					else if(replay_offset >scoreBoard.round_xp){
 						//Pre-existing xp
@@ -570,15 +568,15 @@ public partial class Game_Manager :  MonoBehaviour
 						GUI.color = Color.white;
 						//Gained xp
 						GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.3f, Screen.height * 0.475f - victory_drop_down, Screen.height * 0.6f*((scoreBoard.xp-game_properties.Ranks[scoreBoard.rank])/(1f*game_properties.Ranks[scoreBoard.rank+1]-game_properties.Ranks[scoreBoard.rank])), Screen.height * 0.05f), string.Empty, HUDxp);
-						GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.3f, Screen.height * 0.475f - victory_drop_down, Screen.height * 0.6f, Screen.height * 0.05f), RuntimeServices.op_Addition((100*((scoreBoard.xp+scoreBoard.round_xp-game_properties.Ranks[scoreBoard.rank])/(1f*game_properties.Ranks[scoreBoard.rank+1]-game_properties.Ranks[scoreBoard.rank]))).ToString("F0"), "%"), HUDxp2);
+						GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.3f, Screen.height * 0.475f - victory_drop_down, Screen.height * 0.6f, Screen.height * 0.05f), (100*((scoreBoard.xp+scoreBoard.round_xp-game_properties.Ranks[scoreBoard.rank])/(1f*game_properties.Ranks[scoreBoard.rank+1]-game_properties.Ranks[scoreBoard.rank]))).ToString("F0") + "%", HUDxp2);
 					}
 					
 					// XP and cash lines appear only when this round earned more than
 					// replay_offset. Otherwise a hint replaces them.
 					if(scoreBoard.round_xp > replay_offset){
-						GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.35f, Screen.height * 0.525f - victory_drop_down, Screen.height * 0.35f, Screen.height * 0.05f), RuntimeServices.op_Addition(RuntimeServices.op_Addition("XP: +", (100 * ((scoreBoard.round_xp - replay_offset)/(1f*game_properties.Ranks[scoreBoard.rank+1]-game_properties.Ranks[scoreBoard.rank]))).ToString("F0")), "%"), GUIVictory_score);
+						GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.35f, Screen.height * 0.525f - victory_drop_down, Screen.height * 0.35f, Screen.height * 0.05f), "XP: +" + (100 * ((scoreBoard.round_xp - replay_offset)/(1f*game_properties.Ranks[scoreBoard.rank+1]-game_properties.Ranks[scoreBoard.rank]))).ToString("F0") + "%", GUIVictory_score);
 						GUI.color = new Color(5f/255f,154f/255f,0f/255f,1);
-						GUI.Box(new Rect(Screen.width * 0.5f, Screen.height * 0.525f - victory_drop_down, Screen.height * 0.35f, Screen.height * 0.05f), RuntimeServices.op_Addition("Cash: +$", (scoreBoard.round_money - replay_offset).ToString("F0")), GUIVictory_score);
+						GUI.Box(new Rect(Screen.width * 0.5f, Screen.height * 0.525f - victory_drop_down, Screen.height * 0.35f, Screen.height * 0.05f), "Cash: +$" + (scoreBoard.round_money - replay_offset).ToString("F0"), GUIVictory_score);
 						GUI.color = Color.white;
 					}
 					else{

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
-using RuntimeServices = Boo.Lang.Runtime.RuntimeServices;
 
 public partial class Game_Manager : MonoBehaviour 
 {
@@ -128,8 +126,8 @@ public partial class Game_Manager : MonoBehaviour
 		// Earnings are shown only when positive; money 120 with round earnings 30 and offset 10
 		// gives "$120+($20)".
 		if ( scoreBoard.round_money - replay_offset > 0 )
-			moneyString = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("$", scoreBoard.money), "+($"), scoreBoard.round_money - replay_offset), ")");
-		else moneyString = RuntimeServices.op_Addition("$", scoreBoard.money);
+			moneyString = "$" + scoreBoard.money + "+($" + (scoreBoard.round_money - replay_offset) + ")";
+		else moneyString = "$" + scoreBoard.money;
 	}
 	public virtual IEnumerator PauseFade() 
 	{

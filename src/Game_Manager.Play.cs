@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using System.Collections;
 
@@ -313,9 +312,8 @@ public partial class Game_Manager : MonoBehaviour
                 {
                     this.audio.PlayOneShot(gui_click, PlayerPrefs.GetFloat("SFX_Volume", 1f));
                     // Hiding finds hints by the "Hint" tag, not through level_properties.
-                    GameObject[] hint_objects = GameObject.FindGameObjectsWithTag("Hint");
+                    GameObject[] activeHints = GameObject.FindGameObjectsWithTag("Hint");
                     int i = 0;
-                    GameObject[] activeHints = hint_objects;
                     int activeHintCount = activeHints.Length;
                     while (i < activeHintCount)
                     {
@@ -417,16 +415,16 @@ public partial class Game_Manager : MonoBehaviour
             // While playing, this sets the upgrade panel's hidden offset every frame, so
             // UpgradeAnimation always slides in from the same spot. At 1080 px high it is 810 +
             // 61.67 = 871.67, truncated to 871.
-            this.upgrade_slide = (int)((float)Screen.height * 0.75f + (float)Screen.height * 0.0571f);
+            this.upgrade_slide = (int)(Screen.height * 0.75f + Screen.height * 0.0571f);
             // Clicks are only turned back on while CheckBombSpeed has not locked the tools.
-            if ((UnityEngine.Object)this.tool_manager != (UnityEngine.Object)null && !this.toolsLocked)
+            if (this.tool_manager != null && !this.toolsLocked)
             {
                 this.tool_manager.processClicks = true;
             }
         }
         else
         {
-            if ((UnityEngine.Object)this.tool_manager != (UnityEngine.Object)null)
+            if (this.tool_manager != null)
             {
                 this.tool_manager.processClicks = false;
             }
@@ -490,7 +488,7 @@ public partial class Game_Manager : MonoBehaviour
             {
                 for (int i = 0; i < this.bombs.Length; i++)
                 {
-                    if ((UnityEngine.Object)this.bombs[i] != (UnityEngine.Object)null)
+                    if (this.bombs[i] != null)
                     {
                         if (!(this.bombs[i].rigidbody.velocity.magnitude <= this.bombSpeedThreshold))
                         {
@@ -553,7 +551,7 @@ public partial class Game_Manager : MonoBehaviour
         {
             if (bomb == this.bombs[i])
             {
-                this.bombs[i] = (GameObject)null;
+                this.bombs[i] = null;
                 UnityEngine.Object.Destroy(bomb);
                 found = true;
                 i++;
@@ -577,7 +575,7 @@ public partial class Game_Manager : MonoBehaviour
     /// </summary>
     public virtual void RefundBomb(GameObject bomb)
     {
-        if ((UnityEngine.Object)bomb != (UnityEngine.Object)null)
+        if (bomb != null)
         {
             if (bomb.name == "bomb_prefab(Clone)")
             {
@@ -626,10 +624,10 @@ public partial class Game_Manager : MonoBehaviour
     public virtual void UpdateRedFuse()
     {
         int i = 0;
-        this.redBomb = (GameObject)null;
-        while (redBomb == (GameObject)null && i < 12)
+        this.redBomb = null;
+        while (redBomb == null && i < 12)
         {
-            if ((UnityEngine.Object)bombs[i] != (UnityEngine.Object)null)
+            if (bombs[i] != null)
             {
                 redBomb = bombs[i];
             }
@@ -647,7 +645,7 @@ public partial class Game_Manager : MonoBehaviour
         i = 1;
         while (i < 12)
         {
-            if ((UnityEngine.Object)bombs[i] != (UnityEngine.Object)null)
+            if (bombs[i] != null)
             {
                 if (!(((Priority)redBomb.GetComponent(typeof(Priority))).priority <= ((Priority)bombs[i].GetComponent(typeof(Priority))).priority))
                 {
@@ -656,7 +654,7 @@ public partial class Game_Manager : MonoBehaviour
             }
             i++;
         }
-        if (redBomb != (GameObject)null)
+        if (redBomb != null)
         {
             ((Bomb_Default)redBomb.GetComponent(typeof(Bomb_Default))).ActivateRedFuse();
         }
@@ -683,7 +681,7 @@ public partial class Game_Manager : MonoBehaviour
                 StartCoroutine_Auto(this.jukebox.StopJukebox());
                 StartCoroutine("VictoryAnimation");
                 this.gameState = 3;
-                ((MonoBehaviour)this.tool_manager).enabled = false;
+                this.tool_manager.enabled = false;
                 this.camera_controller.can_scroll = false;
                 PlayerPrefs.SetInt(Application.loadedLevelName + "beat", 1);
                 this.scoreBoard.ApplyRoundScore();
@@ -726,7 +724,7 @@ public partial class Game_Manager : MonoBehaviour
             {
                 // The cast to int truncates toward zero, so the damped value reaches exactly 0 and
                 // the loop ends instead of closing in forever.
-                this.victory_drop_down = (int)Mathf.SmoothDamp((float)this.victory_drop_down, 0, ref v, 0.8f, Mathf.Infinity, (Time.realtimeSinceStartup - lastFrameTime));
+                this.victory_drop_down = (int)Mathf.SmoothDamp(this.victory_drop_down, 0, ref v, 0.8f, Mathf.Infinity, (Time.realtimeSinceStartup - lastFrameTime));
                 lastFrameTime = Time.realtimeSinceStartup;
             }
             yield return null;
@@ -738,7 +736,7 @@ public partial class Game_Manager : MonoBehaviour
     {
         GameObject[] oreRemaining = GameObject.FindGameObjectsWithTag("Ore");
         GameObject[] specialRemaining = GameObject.FindGameObjectsWithTag("Special_Ore");
-        print(RuntimeServices.op_Addition(RuntimeServices.op_Addition("fouind ", oreRemaining.Length), specialRemaining.Length));
+        print("fouind " + oreRemaining.Length + specialRemaining.Length);
         // CheckFail counts ore the same way as CheckVictory. Any other count only shows an "Ore
         // Lost" popup.
         if (oreRemaining.Length + specialRemaining.Length == 1)
@@ -770,7 +768,7 @@ public partial class Game_Manager : MonoBehaviour
         {
             if (!(Time.realtimeSinceStartup <= lastFrameTime))
             {
-                this.fail_drop_down = (int)Mathf.SmoothDamp((float)this.fail_drop_down, 0, ref v, 0.8f, Mathf.Infinity, (Time.realtimeSinceStartup - lastFrameTime));
+                this.fail_drop_down = (int)Mathf.SmoothDamp(this.fail_drop_down, 0, ref v, 0.8f, Mathf.Infinity, (Time.realtimeSinceStartup - lastFrameTime));
                 lastFrameTime = Time.realtimeSinceStartup;
             }
             yield return null;
@@ -789,7 +787,7 @@ public partial class Game_Manager : MonoBehaviour
             {
                 // The int truncation lets the slide land on 0 and leave the loop. The value is
                 // then set to 0 again before the state changes to 4.
-                this.upgrade_slide = (int)Mathf.SmoothDamp((float)this.upgrade_slide, 0, ref v, 0.1f, Mathf.Infinity, (Time.realtimeSinceStartup - lastFrameTime));
+                this.upgrade_slide = (int)Mathf.SmoothDamp(this.upgrade_slide, 0, ref v, 0.1f, Mathf.Infinity, (Time.realtimeSinceStartup - lastFrameTime));
 
                 lastFrameTime = Time.realtimeSinceStartup;
             }
@@ -812,7 +810,7 @@ public partial class Game_Manager : MonoBehaviour
         {
             if (!(Time.realtimeSinceStartup <= lastFrameTime))
             {
-                this.slot_slide = (int)Mathf.SmoothDamp((float)this.slot_slide, 0, ref v, 0.1f, Mathf.Infinity, (Time.realtimeSinceStartup - lastFrameTime));
+                this.slot_slide = (int)Mathf.SmoothDamp(this.slot_slide, 0, ref v, 0.1f, Mathf.Infinity, (Time.realtimeSinceStartup - lastFrameTime));
 
                 lastFrameTime = Time.realtimeSinceStartup;
             }
@@ -832,7 +830,7 @@ public partial class Game_Manager : MonoBehaviour
         {
             if (!(Time.realtimeSinceStartup <= lastFrameTime))
             {
-                this.slot_slide = (int)Mathf.SmoothDamp((float)this.slot_slide, (float)Screen.height * 0.75f, ref v, 0.1f, Mathf.Infinity, (Time.realtimeSinceStartup - lastFrameTime));
+                this.slot_slide = (int)Mathf.SmoothDamp(this.slot_slide, Screen.height * 0.75f, ref v, 0.1f, Mathf.Infinity, (Time.realtimeSinceStartup - lastFrameTime));
 
                 lastFrameTime = Time.realtimeSinceStartup;
             }
