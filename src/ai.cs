@@ -194,7 +194,7 @@ public class ai : MonoBehaviour {
 		audio.volume = PlayerPrefs.GetFloat("SFX_Volume");
 		
 		//normal stuff
-		boxY = (int)Screen.height*4/5;
+		boxY = Screen.height*4/5;
 		// "^^" goes with boxShow = false, meaning the tray starts closed.
 		tab = "^^";
 		Time.timeScale = 1;
@@ -254,7 +254,7 @@ public class ai : MonoBehaviour {
 				{
 					// Snaps to the resting position when the step overshoots. The shown tray's top
 					// edge is 4/5 of the screen height, e.g. 768*4/5 = 614 with integer division.
-					boxY = (int)Screen.height*4/5;
+					boxY = Screen.height*4/5;
 				}
 		}
 			
@@ -485,7 +485,7 @@ public class ai : MonoBehaviour {
 	{
 		float current_speed = 1;
 		
-		// The loop ends once the scale drops to 0.02 or below, and line 420 then sets it to
+		// The loop ends once the scale drops to 0.02 or below, and the line after the loop sets it to
 		// exactly 0. SmoothDamp only approaches 0 and never reaches it, so without that line the
 		// game would keep creeping along at a tiny speed.
 		while (current_speed > 0.02f)

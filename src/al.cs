@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Level controller. It slides the placement palette, keeps up to 12 bombs in play, marks the next
@@ -204,8 +203,8 @@ public class al : MonoBehaviour
         // Both lookups need a tagged object carrying the component: "Manager" with a Scoreboard
         // and "MainCamera" with Level_Properties. Without them the score display and the Next
         // Level button fail.
-        scoreBoard = ((Scoreboard)(((Scoreboard)GameObject.FindGameObjectWithTag("Manager").GetComponent(typeof(Scoreboard)))));
-        level_properties = ((Level_Properties)(((Level_Properties)GameObject.FindGameObjectWithTag("MainCamera").GetComponent(typeof(Level_Properties)))));
+        scoreBoard = (Scoreboard)GameObject.FindGameObjectWithTag("Manager").GetComponent(typeof(Scoreboard));
+        level_properties = (Level_Properties)GameObject.FindGameObjectWithTag("MainCamera").GetComponent(typeof(Level_Properties));
         // Both volumes keep what the player stored and are written as 1 only when none was
         // stored yet, so the read on the next line never sees a missing value.
         PlayerPrefs.SetFloat("Music_Volume", PlayerPrefs.GetFloat("Music_Volume", 1f));
@@ -216,7 +215,7 @@ public class al : MonoBehaviour
         tab = "^^";
         // Resets time scale in case the previous scene left it paused or faded to 0.
         // Time.timeScale persists across scene loads.
-        Time.timeScale = ((float)(1));
+        Time.timeScale = 1;
         running = true;
         boxShow = false;
         // A fresh, empty 12-slot table on each level start. All slots start null, so the first
@@ -278,7 +277,7 @@ public class al : MonoBehaviour
         // s. Because of the clamp, boxX never goes above 0.
         if (left)
         {
-            boxX = (int)((boxX + ((3500 * Time.deltaTime))));
+            boxX = (int)(boxX + 3500 * Time.deltaTime);
             if (boxX >= 0)
             {
                 boxX = 0;
@@ -289,10 +288,10 @@ public class al : MonoBehaviour
         // but the clamp still ends exactly on the stop.
         if (right)
         {
-            boxX = (int)((boxX - ((3500 * Time.deltaTime))));
+            boxX = (int)(boxX - 3500 * Time.deltaTime);
             if (boxX <= (-1 * Screen.width))
             {
-                boxX = Convert.ToInt32((-1 * Screen.width));
+                boxX = -1 * Screen.width;
                 right = false;
             }
         }
@@ -310,17 +309,17 @@ public class al : MonoBehaviour
         {
             // The search fills the lowest free slot, so slots that DeregisterBomb freed earlier
             // are used again first.
-            if ((bombs[i] == null))
+            if (bombs[i] == null)
             {
                 bombs[i] = bomb;
                 registered = true;
             }
             else
             {
-                i = Convert.ToInt32((i + 1));
+                i = i + 1;
                 // The 13th bomb has no slot, so it is removed from the scene rather than left in
                 // play without being tracked.
-                if ((i == 12))
+                if (i == 12)
                 {
                     print("ERROR(register): CANNOT REGISTER BOMB, DELETING");
                     Destroy(bomb);
@@ -345,17 +344,17 @@ public class al : MonoBehaviour
         {
             // Matches by reference. Only the first slot holding this object is cleared, and then
             // the loop ends.
-            if ((bomb == bombs[i]))
+            if (bomb == bombs[i])
             {
                 bombs[i] = null;
                 Destroy(bomb);
                 registered = true;
-                i = Convert.ToInt32((i + 1));
+                i = i + 1;
             }
             else
             {
-                i = Convert.ToInt32((i + 1));
-                if ((i == 12))
+                i = i + 1;
+                if (i == 12)
                 {
                     print("ERROR(deregister): BOMB WAS NOT REGISTERED, EXITING FUNCTION");
                     registered = true;
@@ -387,16 +386,16 @@ public class al : MonoBehaviour
         redBomb = null;
         // First pass: take the first occupied slot as the starting candidate. The loop ends either
         // when it finds one or after checking all 12 slots.
-        while (((redBomb == null) && (i < 12)))
+        while ((redBomb == null) && (i < 12))
         {
-            if ((bombs[i] != null))
+            if (bombs[i] != null)
             {
                 redBomb = bombs[i];
             }
             else
             {
-                i = Convert.ToInt32((i + 1));
-                if ((i == 12))
+                i = i + 1;
+                if (i == 12)
                 {
                     print("ERROR(updatefuse): NO VALID BOMBS ON FIELD");
                 }
@@ -405,20 +404,20 @@ public class al : MonoBehaviour
         // Second pass: starts at slot 1 because slot 0, if it is filled, was already considered as
         // the first candidate. Every bomb must carry Bomb_Default.
         i = 1;
-        while ((i < 12))
+        while (i < 12)
         {
             // Only a strictly lower priority replaces the candidate, so equal values keep the
             // earlier slot. For example, priorities 3, 1 and 1 in slots 0, 1 and 2 select slot 1.
-            if (((bombs[i] != null) && !(((Bomb_Default)redBomb.GetComponent(typeof(Bomb_Default))).priority <= ((Bomb_Default)bombs[i].GetComponent(typeof(Bomb_Default))).priority)))
+            if ((bombs[i] != null) && !(((Bomb_Default)redBomb.GetComponent(typeof(Bomb_Default))).priority <= ((Bomb_Default)bombs[i].GetComponent(typeof(Bomb_Default))).priority))
             {
                 redBomb = bombs[i];
             }
-            i = Convert.ToInt32((i + 1));
+            i = i + 1;
         }
         // Only the chosen bomb's four children are switched to red; the one red before was turned
         // back to white above. Each bomb needs children named
         // "whitefuse_glow", "whitefuse", "redfuse_glow" and "redfuse".
-        if ((redBomb != null))
+        if (redBomb != null)
         {
             redBomb.transform.FindChild("whitefuse_glow").gameObject.SetActive(false);
             redBomb.transform.FindChild("whitefuse").gameObject.SetActive(false);
@@ -436,7 +435,7 @@ public class al : MonoBehaviour
         ores = GameObject.FindGameObjectsWithTag("Ore");
         // Zero or more than one found leaves victory unchanged, so this has to be called again
         // after each change to the ore.
-        if ((ores.Length == 1))
+        if (ores.Length == 1)
         {
             victory = true;
             StartCoroutine(PauseFade());
@@ -449,14 +448,14 @@ public class al : MonoBehaviour
     /// </summary>
     public void PauseQuick()
     {
-        if ((Time.timeScale == 1))
+        if (Time.timeScale == 1)
         {
-            Time.timeScale = ((float)(0));
+            Time.timeScale = 0;
             running = false;
         }
         else
         {
-            Time.timeScale = ((float)(1));
+            Time.timeScale = 1;
             running = true;
             // The volume is read again on resume, so a preference changed meanwhile takes effect.
             audio.volume = PlayerPrefs.GetFloat("SFX_Volume");
@@ -470,7 +469,7 @@ public class al : MonoBehaviour
     {
         float current_speed
                 = 1;
-        while ((current_speed > 0.02f))
+        while (current_speed > 0.02f)
         {
             // Velocity starts at 0 on every step, so each frame is a fresh damping step from the
             // current scale rather than one continuous spring.
@@ -500,14 +499,14 @@ public class al : MonoBehaviour
             running = false;
             // The box sits in the middle 40% by 50% of the screen. The four buttons below form a
             // 2-by-2 grid inside it.
-            GUI.Box(new Rect((Screen.width * 0.3f), (Screen.height * 0.25f), (Screen.width * 0.4f), (Screen.height * 0.5f)), RuntimeServices.op_Addition(RuntimeServices.op_Addition("You Won!\n", "Score: "), scoreBoard.score));
-            if (GUI.Button(new Rect((Screen.width * 0.35f), (Screen.height * 0.33999999999999997f), (Screen.width * 0.15f), (Screen.height * 0.16f)), "Restart"))
+            GUI.Box(new Rect((Screen.width * 0.3f), (Screen.height * 0.25f), (Screen.width * 0.4f), (Screen.height * 0.5f)), "You Won!\nScore: " + scoreBoard.score);
+            if (GUI.Button(new Rect((Screen.width * 0.35f), (Screen.height * 0.34f), (Screen.width * 0.15f), (Screen.height * 0.16f)), "Restart"))
             {
                 // Reloads the current scene. Start then resets the time scale, the flags and the
                 // bomb table.
                 Application.LoadLevel(Application.loadedLevel);
             }
-            if (GUI.Button(new Rect((Screen.width * 0.5f), (Screen.height * 0.33999999999999997f), (Screen.width * 0.15f), (Screen.height * 0.16f)), "Next Level"))
+            if (GUI.Button(new Rect((Screen.width * 0.5f), (Screen.height * 0.34f), (Screen.width * 0.15f), (Screen.height * 0.16f)), "Next Level"))
             {
                 // The target scene comes from Level_Properties on the main camera.
                 Application.LoadLevel(level_properties.next_level);
@@ -544,8 +543,8 @@ public class al : MonoBehaviour
                 GUI.Box(new Rect((Screen.width * 0.7f), (Screen.height * 0.91f), (Screen.width * 0.08f), (Screen.height * 0.08f)), "magnet stock");
                 GUI.Box(new Rect((Screen.width * 0.8f), (Screen.height * 0.91f), (Screen.width * 0.08f), (Screen.height * 0.08f)), "bridge stock");
                 GUI.Box(new Rect((Screen.width * 0.9f), (Screen.height * 0.91f), (Screen.width * 0.08f), (Screen.height * 0.08f)), "blockade stock");
-                GUI.Box(new Rect((Screen.width * 0.15f), 0, (Screen.width * 0.15f), (Screen.height * 0.05f)), RuntimeServices.op_Addition(string.Empty, Application.loadedLevelName));
-                GUI.Box(new Rect((Screen.width * 0.7f), 0, (Screen.width * 0.25f), (Screen.height * 0.05f)), RuntimeServices.op_Addition("SCORE: ", scoreBoard.score));
+                GUI.Box(new Rect((Screen.width * 0.15f), 0, (Screen.width * 0.15f), (Screen.height * 0.05f)), string.Empty + Application.loadedLevelName);
+                GUI.Box(new Rect((Screen.width * 0.7f), 0, (Screen.width * 0.25f), (Screen.height * 0.05f)), "SCORE: " + scoreBoard.score);
                 // Palette background, 20% of the screen height, anchored at boxY. It moves with
                 // the slide and is fully hidden when boxY equals Screen.height.
                 GUI.Box(new Rect(0, boxY, Screen.width, (Screen.height * 0.2f)), " ");
@@ -553,7 +552,7 @@ public class al : MonoBehaviour
                 // only when the palette is not already on page one.
                 if (GUI.Button(new Rect(0, (boxY + (Screen.height * 0.02f)), (Screen.width * 0.01f), (Screen.height * 0.16f)), "< \n<"))
                 {
-                    if ((boxX < 0))
+                    if (boxX < 0)
                     {
                         left = true;
                     }
@@ -562,7 +561,7 @@ public class al : MonoBehaviour
                 // not already on page two.
                 if (GUI.Button(new Rect((Screen.width - (Screen.width * 0.01f)), (boxY + (Screen.height * 0.02f)), (Screen.width * 0.01f), (Screen.height * 0.16f)), "> \n>"))
                 {
-                    if ((boxX > (-1 * Screen.width)))
+                    if (boxX > (-1 * Screen.width))
                     {
                         right = true;
                     }
@@ -583,8 +582,8 @@ public class al : MonoBehaviour
                         // rotation_selection. Marking it selected then hands the new piece to that
                         // component. This must come after Instantiate so the ray can hit the new
                         // piece.
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 0.2f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.02f)), ((Screen.width * 0.2f) - (Screen.width * 0.04f)), (Screen.height * 0.16f)), Lramp))
@@ -593,7 +592,7 @@ public class al : MonoBehaviour
                     {
                         canSpawn = false;
                         current = item2;
-                        ((Grid)(((Grid)this.gameObject.GetComponent(typeof(Grid))))).StartGrid(new Vector2(Mathf.Round(worldMouse.x), Mathf.Round(worldMouse.y)), current, new Vector3(0, 0, 180));
+                        ((Grid)this.gameObject.GetComponent(typeof(Grid))).StartGrid(new Vector2(Mathf.Round(worldMouse.x), Mathf.Round(worldMouse.y)), current, new Vector3(0, 0, 180));
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 0.4f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.02f)), ((Screen.width * 0.2f) - (Screen.width * 0.04f)), (Screen.height * 0.16f)), bridge))
@@ -603,8 +602,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item3;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 0.6f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.02f)), ((Screen.width * 0.2f) - (Screen.width * 0.04f)), (Screen.height * 0.16f)), block))
@@ -614,8 +613,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item0;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 0.8f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.02f)), ((Screen.width * 0.2f) - (Screen.width * 0.04f)), (Screen.height * 0.16f)), magnet))
@@ -625,8 +624,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item4;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 // Second-page tiles start at Screen.width + boxX, so they appear only once the
@@ -639,8 +638,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item5;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 // The small "TILT" buttons are 3% by 2% of the screen, placed in the gaps beside
@@ -652,8 +651,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item6;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), rockcap01m))
@@ -663,8 +662,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item7;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.04f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.04f) - (Screen.width * 0.01f)), (Screen.height * 0.02f)), "TILT"))
@@ -674,8 +673,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item8;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.08f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.02f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), rockcap02))
@@ -685,8 +684,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item9;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.08f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), rockcap02m))
@@ -696,8 +695,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item11;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.12f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.02f)), ((Screen.width * 0.04f) - (Screen.width * 0.01f)), (Screen.height * 0.02f)), "TILT"))
@@ -707,8 +706,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item10;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.12f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.04f) - (Screen.width * 0.01f)), (Screen.height * 0.04f)), "TILT"))
@@ -718,8 +717,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item12;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.16f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.02f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), rockcap03))
@@ -729,8 +728,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item13;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.16f) + boxX) + (Screen.width * 0.06f)), (boxY + (Screen.height * 0.02f)), ((Screen.width * 0.04f) - (Screen.width * 0.01f)), (Screen.height * 0.04f)), "TILT"))
@@ -740,8 +739,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item14;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.16f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), rockcap03m))
@@ -751,8 +750,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item15;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.16f) + boxX) + (Screen.width * 0.06f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.04f) - (Screen.width * 0.01f)), (Screen.height * 0.04f)), "TILT"))
@@ -762,8 +761,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item16;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 // The block group starts at 1.6 × Screen.width, more than half a page beyond the
@@ -776,8 +775,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item17;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.06f)), (boxY + (Screen.height * 0.02f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), squareblockym))
@@ -787,8 +786,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item18;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.1f)), (boxY + (Screen.height * 0.02f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), squarecraggy))
@@ -798,8 +797,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item19;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.14f)), (boxY + (Screen.height * 0.02f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), squarecraggym))
@@ -809,8 +808,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item20;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.18f)), (boxY + (Screen.height * 0.02f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), squaresmooth))
@@ -820,8 +819,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item21;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.22f)), (boxY + (Screen.height * 0.02f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), squaresmoothm))
@@ -831,8 +830,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item22;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.26f)), (boxY + (Screen.height * 0.02f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), triblocky))
@@ -842,8 +841,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item23;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.3f)), (boxY + (Screen.height * 0.02f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), triblocky))
@@ -853,8 +852,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item24;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.34f)), (boxY + (Screen.height * 0.02f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), triblockym))
@@ -864,8 +863,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item26;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), triblockym))
@@ -875,8 +874,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item25;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.06f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), trismooth))
@@ -886,8 +885,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item30;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.1f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), trismooth))
@@ -897,8 +896,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item31;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.14f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), trismoothm))
@@ -908,8 +907,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item33;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.18f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), trismoothm))
@@ -919,8 +918,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item32;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.14f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), ruby))
@@ -930,8 +929,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item35;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.06f)), (boxY + (Screen.height * 0.14f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), emerald))
@@ -941,8 +940,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item34;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.1f)), (boxY + (Screen.height * 0.14f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), sapphire))
@@ -952,8 +951,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item36;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.14f)), (boxY + (Screen.height * 0.14f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), diamond))
@@ -963,8 +962,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item37;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.18f)), (boxY + (Screen.height * 0.14f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), amethyst))
@@ -974,8 +973,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item38;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.22f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), tricraggy))
@@ -985,8 +984,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item27;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.26f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), tricraggy))
@@ -996,8 +995,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item39;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.3f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), tricraggym))
@@ -1007,8 +1006,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item29;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.34f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), tricraggym))
@@ -1018,8 +1017,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item28;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.34f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), tricraggym))
@@ -1029,8 +1028,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item28;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 // The arch tiles fill the columns from 1.24 to 1.32 × width, between the cap tiles
@@ -1042,8 +1041,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item40;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.24f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), archblockym))
@@ -1053,8 +1052,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item41;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.28f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.02f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), archcraggy))
@@ -1064,8 +1063,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item42;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.28f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), archcraggym))
@@ -1075,8 +1074,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item43;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.32f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.02f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), archsmooth))
@@ -1086,8 +1085,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item44;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.32f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.08f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), archsmoothm))
@@ -1097,8 +1096,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item45;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.22f)), (boxY + (Screen.height * 0.14f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), cap1short))
@@ -1108,8 +1107,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item46;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.26f)), (boxY + (Screen.height * 0.14f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), cap1mshort))
@@ -1119,8 +1118,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item47;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.3f)), (boxY + (Screen.height * 0.14f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), cap3short))
@@ -1130,8 +1129,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item48;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.6f) + boxX) + (Screen.width * 0.34f)), (boxY + (Screen.height * 0.14f)), ((Screen.width * 0.08f) - (Screen.width * 0.04f)), (Screen.height * 0.06f)), cap3mshort))
@@ -1141,8 +1140,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item49;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.04f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.04f)), ((Screen.width * 0.04f) - (Screen.width * 0.01f)), (Screen.height * 0.02f)), "TILT"))
@@ -1152,8 +1151,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item50;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.04f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.1f)), ((Screen.width * 0.04f) - (Screen.width * 0.01f)), (Screen.height * 0.02f)), "TILT"))
@@ -1163,8 +1162,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item51;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
                 if (GUI.RepeatButton(new Rect((((Screen.width * 1.12f) + boxX) + (Screen.width * 0.02f)), (boxY + (Screen.height * 0.04f)), ((Screen.width * 0.04f) - (Screen.width * 0.01f)), (Screen.height * 0.02f)), "TILT"))
@@ -1174,8 +1173,8 @@ public class al : MonoBehaviour
                         canSpawn = false;
                         current = item52;
                         Instantiate(current, new Vector3(worldMouse.x, worldMouse.y, 800), Quaternion.Euler(0, 0, 180));
-                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).@object, 100);
-                        ((rotation_selection)(((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))))).selected = true;
+                        Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).@object, 100);
+                        ((rotation_selection)this.gameObject.GetComponent(typeof(rotation_selection))).selected = true;
                     }
                 }
             }
@@ -1189,7 +1188,7 @@ public class al : MonoBehaviour
                 if (GUI.Button(new Rect((Screen.width * 0.35f), ((Screen.height * 0.2f) + (Screen.height * 0.03f)), (Screen.width * 0.3f), (Screen.height * 0.16f)), "Resume"))
                 {
                     running = true;
-                    Time.timeScale = ((float)(1));
+                    Time.timeScale = 1;
                 }
                 // Restart is a RepeatButton, so it fires on press rather than on release, and then
                 // reloads the current scene.
