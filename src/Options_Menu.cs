@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang;
 
 using UnityEngine;
 
@@ -283,7 +282,7 @@ public class Options_Menu : MonoBehaviour
         {
             this.resolution = string.Empty + Screen.resolutions[r].width + "x" + Screen.resolutions[r].height;
             Screen.SetResolution(Screen.resolutions[r].width, Screen.resolutions[r].height, this.fullScreen);
-            this.aspect = this.aspect = 2 / (Screen.width / System.Convert.ToSingle(Screen.height) - 1 + 2);
+            this.aspect = 2 / (Screen.width / System.Convert.ToSingle(Screen.height) - 1 + 2);
             this.showResList = false;
         }
     }
@@ -441,13 +440,13 @@ public class Options_Menu : MonoBehaviour
             // runs only on the pass where the toggle changes and not every frame.
             if (this.fullScreen)
             {
-                if ((UnityEngine.Object)this.Fullscreen_tex != (UnityEngine.Object)this.Check_yes)
+                if (this.Fullscreen_tex != this.Check_yes)
                 {
                     Screen.SetResolution(Screen.width, Screen.height, this.fullScreen);
                     this.Fullscreen_tex = this.Check_yes;
                 }
             }
-            else if ((UnityEngine.Object)this.Fullscreen_tex != (UnityEngine.Object)this.Check_no)
+            else if (this.Fullscreen_tex != this.Check_no)
             {
                 Screen.SetResolution(Screen.width, Screen.height, this.fullScreen);
                 this.Fullscreen_tex = this.Check_no;
@@ -877,9 +876,5 @@ public class Options_Menu : MonoBehaviour
             this.ScrollSpeed = 1;
             this.showConfirm = false;
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

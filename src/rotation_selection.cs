@@ -356,10 +356,8 @@ public class rotation_selection : MonoBehaviour {
         	
         	// Create shell
 			
-			float anim = guiAnim - 0.5f;
-			
 			GUIColor = GUI.color;
-        	GUIColor.a = anim;
+        	GUIColor.a = guiAnim - 0.5f;
         	GUI.color = GUIColor;
 			
 			// guiRot is 20 degrees per unit of guiAnim, so the fully open menu (guiAnim near 2)
@@ -403,15 +401,13 @@ public class rotation_selection : MonoBehaviour {
 						GUI.Box (new Rect(screenPoint.x - screenRef * 1.5f, Screen.height - screenPoint.y - screenRef * 0.5f, screenRef * 3, screenRef * 1.5f), "", grid_preview_bridge);
 						// Previews and empty-stock buttons are drawn 0.4 more transparent, then
 						// alpha is reset to the menu fade value for the next item.
-						float temp = GUI.color.a - 0.4f;
 						GUIColor = GUI.color;
-						GUIColor.a = temp;
+						GUIColor.a -= 0.4f;
 						GUI.color = GUIColor;
 						GUI.Box(new Rect(screenPoint.x - screenRef, Screen.height - screenPoint.y - screenRef, screenRef * 2, screenRef * 1.5f), "", bridge_preview);
 						
-						float animi = guiAnim - 0.5f;
 						GUIColor = GUI.color;
-        				GUIColor.a = animi;
+        				GUIColor.a = guiAnim - 0.5f;
         				GUI.color = GUIColor;
 					
 						GUIUtility.RotateAroundPivot(-2 * guiRot, new Vector2(screenPoint.x, Screen.height - screenPoint.y));
@@ -421,9 +417,8 @@ public class rotation_selection : MonoBehaviour {
 			}
 			else
 			{
-				float temp = GUI.color.a - 0.4f;
 				GUIColor = GUI.color;
-				GUIColor.a = temp;
+				GUIColor.a -= 0.4f;
 				GUI.color = GUIColor;
 				
 				if(GUI.Button(new Rect(screenPoint.x - screenRef * 0.75f, Screen.height - screenPoint.y - screenRef * 0.75f - screenRef * guiAnim, screenRef * 1.5f, screenRef * 1.5f), "0", noBridgeGUI)) 
@@ -431,9 +426,8 @@ public class rotation_selection : MonoBehaviour {
 					audio.PlayOneShot(invalid_sounds[Random.Range(0, invalid_sounds.Length)]);
 				}
 				
-				float animi = guiAnim - 0.5f;
 				GUIColor = GUI.color;
-        		GUIColor.a = animi;
+        		GUIColor.a = guiAnim - 0.5f;
         		GUI.color = GUIColor;
 			}
 				
@@ -459,16 +453,14 @@ public class rotation_selection : MonoBehaviour {
 						GUIUtility.RotateAroundPivot(guiRot, new Vector2(screenPoint.x, Screen.height - screenPoint.y));
 						GUI.Box (new Rect(screenPoint.x - screenRef, Screen.height - screenPoint.y - screenRef, screenRef * 2, screenRef * 2), "", grid_preview);
 					
-						float temp = GUI.color.a - 0.4f;
 						GUIColor = GUI.color;
-						GUIColor.a = temp;
+						GUIColor.a -= 0.4f;
 						GUI.color = GUIColor;
 					
 						GUI.Box(new Rect(screenPoint.x - screenRef * 0.6f, Screen.height - screenPoint.y - screenRef * 0.6f, screenRef * 1.2f, screenRef * 1.2f), "", Lramp_preview);
 					
-						float animi = guiAnim - 0.5f;
 						GUIColor = GUI.color;
-        				GUIColor.a = animi;
+        				GUIColor.a = guiAnim - 0.5f;
         				GUI.color = GUIColor;
 					
 						GUIUtility.RotateAroundPivot(-1 * guiRot, new Vector2(screenPoint.x, Screen.height - screenPoint.y));
@@ -478,9 +470,8 @@ public class rotation_selection : MonoBehaviour {
 			}
 			else
 			{
-				float temp = GUI.color.a - 0.4f;
 				GUIColor = GUI.color;
-				GUIColor.a = temp;
+				GUIColor.a -= 0.4f;
 				GUI.color = GUIColor;
 				
 				if(GUI.Button(new Rect(screenPoint.x - screenRef * 0.75f, Screen.height - screenPoint.y - screenRef * 0.75f - screenRef * guiAnim, screenRef * 1.5f, screenRef * 1.5f), "0", noLRampGUI)) 
@@ -488,10 +479,8 @@ public class rotation_selection : MonoBehaviour {
 					audio.PlayOneShot(invalid_sounds[Random.Range(0, invalid_sounds.Length)]);
 				}
 				
-				float animi = guiAnim - 0.5f;
-				
 				GUIColor = GUI.color;
-        		GUIColor.a = animi;
+        		GUIColor.a = guiAnim - 0.5f;
         		GUI.color = GUIColor;
 			}
 			
@@ -516,16 +505,14 @@ public class rotation_selection : MonoBehaviour {
 					{
 						GUI.Box (new Rect(screenPoint.x - screenRef, Screen.height - screenPoint.y - screenRef * 0.5f, screenRef * 2, screenRef * 1.5f), "", grid_preview_ramp);
 
-						float temp = GUI.color.a - 0.4f;
 						GUIColor = GUI.color;
-						GUIColor.a = temp;
+						GUIColor.a -= 0.4f;
 						GUI.color = GUIColor;
 					
 						GUI.Box(new Rect(screenPoint.x - screenRef * 0.5f, Screen.height - screenPoint.y - screenRef * 0.5f, screenRef, screenRef), "", ramp_preview);
 					
-						float animi = guiAnim - 0.5f;
 						GUIColor = GUI.color;
-        				GUIColor.a = animi;
+        				GUIColor.a = guiAnim - 0.5f;
         				GUI.color = GUIColor;
 						
 						found = true;
@@ -534,9 +521,8 @@ public class rotation_selection : MonoBehaviour {
 			}
 			else
 			{
-				float temp = GUI.color.a - 0.4f;
 				GUIColor = GUI.color;
-				GUIColor.a = temp;
+				GUIColor.a -= 0.4f;
 				GUI.color = GUIColor;
 				
 				if(GUI.Button(new Rect(screenPoint.x - screenRef * 0.75f, Screen.height - screenPoint.y - screenRef * 0.75f - screenRef * guiAnim, screenRef * 1.5f, screenRef * 1.5f), "0", noRampGUI)) 
@@ -544,9 +530,8 @@ public class rotation_selection : MonoBehaviour {
 					audio.PlayOneShot(invalid_sounds[Random.Range(0, invalid_sounds.Length)]);
 				}
 				
-				float animi = guiAnim - 0.5f;
 				GUIColor = GUI.color;
-        		GUIColor.a = animi;
+        		GUIColor.a = guiAnim - 0.5f;
         		GUI.color = GUIColor;
 			}
 			
@@ -572,16 +557,14 @@ public class rotation_selection : MonoBehaviour {
 						GUIUtility.RotateAroundPivot(-1 * guiRot, new Vector2(screenPoint.x, Screen.height - screenPoint.y));
 						GUI.Box (new Rect(screenPoint.x - screenRef, Screen.height - screenPoint.y - screenRef, screenRef * 2, screenRef * 2), "", grid_preview);
 					
-						float temp = GUI.color.a - 0.4f;
 						GUIColor = GUI.color;
-						GUIColor.a = temp;
+						GUIColor.a -= 0.4f;
 						GUI.color = GUIColor;
 					
 						GUI.Box(new Rect(screenPoint.x - screenRef * 0.6f, Screen.height - screenPoint.y - screenRef * 0.525f, screenRef * 1.2f, screenRef * 1.05f), "", magnet_preview);
 						
-						float animi = guiAnim - 0.5f;
 						GUIColor = GUI.color;
-        				GUIColor.a = animi;
+        				GUIColor.a = guiAnim - 0.5f;
         				GUI.color = GUIColor;
 					
 						GUIUtility.RotateAroundPivot(guiRot, new Vector2(screenPoint.x, Screen.height - screenPoint.y));
@@ -592,9 +575,8 @@ public class rotation_selection : MonoBehaviour {
 			}
 			else
 			{
-				float temp = GUI.color.a - 0.4f;
 				GUIColor = GUI.color;
-				GUIColor.a = temp;
+				GUIColor.a -= 0.4f;
 				GUI.color = GUIColor;
 				
 				if(GUI.Button(new Rect(screenPoint.x - screenRef * 0.75f, Screen.height - screenPoint.y - screenRef * 0.75f - screenRef * guiAnim, screenRef * 1.5f, screenRef * 1.5f), "0", noMagnetGUI)) 
@@ -602,9 +584,8 @@ public class rotation_selection : MonoBehaviour {
 					audio.PlayOneShot(invalid_sounds[Random.Range(0, invalid_sounds.Length)]);
 				}
 				
-				float animi = guiAnim - 0.5f;
 				GUIColor = GUI.color;
-        		GUIColor.a = animi;
+        		GUIColor.a = guiAnim - 0.5f;
         		GUI.color = GUIColor;
 			}
 				
@@ -630,16 +611,14 @@ public class rotation_selection : MonoBehaviour {
 						GUIUtility.RotateAroundPivot(-2 * guiRot, new Vector2(screenPoint.x, Screen.height - screenPoint.y));
 						GUI.Box (new Rect(screenPoint.x - screenRef, Screen.height - screenPoint.y - screenRef, screenRef * 2, screenRef * 2), "", grid_preview);
 					
-						float temp = GUI.color.a - 0.4f;
 						GUIColor = GUI.color;
-						GUIColor.a = temp;
+						GUIColor.a -= 0.4f;
 						GUI.color = GUIColor;
 					
 						GUI.Box(new Rect(screenPoint.x - screenRef * 0.7f, Screen.height - screenPoint.y - screenRef * 0.65f, screenRef * 1.4f, screenRef * 1.3f), "", blockade_preview);
 						
-						float animi = guiAnim - 0.5f;
 						GUIColor = GUI.color;
-        				GUIColor.a = animi;
+        				GUIColor.a = guiAnim - 0.5f;
         				GUI.color = GUIColor;
 					
 						GUIUtility.RotateAroundPivot(2 * guiRot, new Vector2(screenPoint.x, Screen.height - screenPoint.y));
@@ -649,9 +628,8 @@ public class rotation_selection : MonoBehaviour {
 			}
 			else
 			{
-				float temp = GUI.color.a - 0.4f;
 				GUIColor = GUI.color;
-				GUIColor.a = temp;
+				GUIColor.a -= 0.4f;
 				GUI.color = GUIColor;
 				
 				if(GUI.Button(new Rect(screenPoint.x - screenRef * 0.75f, Screen.height - screenPoint.y - screenRef * 0.75f - screenRef * guiAnim, screenRef * 1.5f, screenRef * 1.5f), "0", noBlockadeGUI)) 
@@ -659,9 +637,8 @@ public class rotation_selection : MonoBehaviour {
 					audio.PlayOneShot(invalid_sounds[Random.Range(0, invalid_sounds.Length)]);
 				}
 				
-				float animi = guiAnim - 0.5f;
 				GUIColor = GUI.color;
-        		GUIColor.a = animi;
+        		GUIColor.a = guiAnim - 0.5f;
         		GUI.color = GUIColor;
 			}
 			// This final turn undoes the net rotation applied for the buttons so the centre
@@ -1098,14 +1075,14 @@ public class rotation_selection : MonoBehaviour {
 		int mouseButton = (int)@params[0];
 		GameObject oldTarget = @params[1] as GameObject;
 		
-		bool t = true;
+		bool watching = true;
 		float quickTime = Time.time;
 		
 		// valid is read once at the start; when false, the coroutine ends at once without rotating
 		// anything.
 		if(valid) 
 		{
-			while(t) 
+			while(watching) 
 			{
 				// A release within 0.25 seconds of the press turns the tool 90 degrees, or mirrors
 				// a ramp by flipping its z scale and turning 180 about y.
@@ -1125,7 +1102,7 @@ public class rotation_selection : MonoBehaviour {
 				}
 				
 				if(Time.time > quickTime + 0.25f)
-					t = false;
+					watching = false;
 					
 				yield return null;
 			}
