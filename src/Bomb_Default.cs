@@ -440,7 +440,7 @@ public class Bomb_Default : MonoBehaviour
 
             Transform spl = (Transform)Instantiate(Lava_Splash, transform.position, Quaternion.identity);
             // The lava splash faces against the motion, unlike the water splash.
-            spl.rotation = Quaternion.LookRotation((float)(-1) * rigidbody.velocity);
+            spl.rotation = Quaternion.LookRotation(-1 * rigidbody.velocity);
             // Entering lava changes the sound but not explosion_fx, which keeps whatever was set
             // before.
             sound_fx = lava_explode_sounds[UnityEngine.Random.Range(0, lava_explode_sounds.Length)];
@@ -490,7 +490,7 @@ public class Bomb_Default : MonoBehaviour
         {
             Transform spl = (Transform)Instantiate(Splash, transform.position, Quaternion.identity);
             // Waterfalls do not change drag, sound or effect, only splash and fuse.
-            spl.rotation = Quaternion.LookRotation(rigidbody.velocity * (float)(-1), (Vector3.forward));
+            spl.rotation = Quaternion.LookRotation(rigidbody.velocity * -1, (Vector3.forward));
             if (!waterproof)
             {
                 KillFuse();

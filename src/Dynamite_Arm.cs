@@ -28,12 +28,11 @@ public class Dynamite_Arm : MonoBehaviour
 		// facing.
 		if (dyn.rigidbody.velocity.magnitude > 0.005f)
 		{
-			float theta = last;
 			Quaternion rot = transform.rotation;
 			Vector3 euler = rot.eulerAngles;
 			// The z angle saved last frame is put back first, so the slerp starts from the arm's
 			// own heading rather than what the parent's rotation gave it.
-			euler.z = theta;
+			euler.z = last;
 			rot.eulerAngles = euler;
 			transform.rotation = rot;
 			spin = Quaternion.LookRotation(dyn.rigidbody.velocity, Vector3.back);

@@ -252,12 +252,12 @@ public class Grid : MonoBehaviour {
 	/// <summary>
 	/// 0 turns editing off, 1 turns it on, 2 toggles; other values are ignored.
 	/// </summary>
-	public virtual void Editing (int on) {
-		if (on == 0) {
+	public virtual void Editing (int mode) {
+		if (mode == 0) {
 			editing = false;
-		} else if (on == 1) {
+		} else if (mode == 1) {
 			editing = true;
-		} else if (on == 2) {
+		} else if (mode == 2) {
 			editing = !editing;
 		}
 	}
@@ -281,8 +281,5 @@ public class Grid : MonoBehaviour {
 				}
 			}
 		}
-	}
-	
-	public virtual void Main () {
 	}
 }

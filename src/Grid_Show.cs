@@ -43,7 +43,4 @@ public class Grid_Show : MonoBehaviour {
 		}
 		curPos = transform.position;
 	}
-	
-	public virtual void Main () {
-	}
 }

@@ -128,7 +128,4 @@ public class Hint : MonoBehaviour {
 		beacon.SetActive(true);
 		transform.parent.gameObject.SetActive(false);
 	}
-	
-	public virtual void Main () {
-	}
 }

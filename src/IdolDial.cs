@@ -83,7 +83,4 @@ public class IdolDial : MonoBehaviour {
 		audio.volume = PlayerPrefs.GetFloat("SFX_Volume", 1f)*Mathf.Abs(rigidbody.angularVelocity.z);
 		hands.audio.volume = PlayerPrefs.GetFloat("SFX_Volume", 1f)*Mathf.Abs(50*(last_y - hands.position.y));
 	}
-	
-	public virtual void Main () {
-	}
 }

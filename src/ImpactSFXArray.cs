@@ -17,7 +17,4 @@ public class ImpactSFXArray : MonoBehaviour {
 			playedimpact = false;
 		}
 	}
-	
-	public virtual void Main () {
-	}
 }

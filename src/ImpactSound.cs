@@ -13,7 +13,4 @@ public class ImpactSound : MonoBehaviour {
 				Instantiate(impactPrefab, transform.position, Quaternion.identity);
 		}
 	}
-	
-	public virtual void Main () {
-	}
 }

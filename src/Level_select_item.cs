@@ -51,23 +51,20 @@ public class Level_select_item : MonoBehaviour
 		Vector3 temp_gs = title.FindChild("title_bg").localScale;
 		temp_gs.x = temp_title_bg;
 		title.FindChild("title_bg").localScale = temp_gs;
-		float temp_title_bg_alpha = 0f;
 		Color temp_bc = title.FindChild("title_bg").renderer.material.color;
-		temp_bc.a = temp_title_bg_alpha;
+		temp_bc.a = 0f;
 		title.FindChild("title_bg").renderer.material.color = temp_bc;
 		((TextMesh)highScore.GetComponent(typeof(TextMesh))).text = "High Score: " + PlayerPrefs.GetInt(level_name + "score", 0);
-		int temp_score_alpha = 0;
 		Color temp_sc = highScore.renderer.material.color;
-		temp_sc.a = temp_score_alpha;
+		temp_sc.a = 0f;
 		highScore.renderer.material.color = temp_sc;
 		float temp_score_bg = 0.4f * ((TextMesh)highScore.GetComponent(typeof(TextMesh))).text.Length;
 		Vector3 temp_hs = highScore.FindChild("score_bg").localScale;
 		temp_hs.x = temp_score_bg;
 		highScore.FindChild("score_bg").localScale = temp_hs;
-		float temp_score_bg_alpha = 0f;
-		Color temp_schsc = highScore.FindChild("score_bg").renderer.material.color;
-		temp_schsc.a = temp_score_bg_alpha;
-		highScore.FindChild("score_bg").renderer.material.color = temp_schsc;
+		Color temp_sbc = highScore.FindChild("score_bg").renderer.material.color;
+		temp_sbc.a = 0f;
+		highScore.FindChild("score_bg").renderer.material.color = temp_sbc;
 		lvl_select.lifetime_score += PlayerPrefs.GetInt(level_name + "score", 0);
 		components.FindChild("check").gameObject.SetActive(false);
 		// A tile whose first previous level is named "null" reads "nullplayed" and "nullbeat" as
@@ -159,14 +156,13 @@ public class Level_select_item : MonoBehaviour
 			StartCoroutine("Grow");
 			// Random.Range with int bounds excludes the upper bound, so every clip can be picked;
 			// an empty hover_sounds array throws.
-			audio.clip = hover_sounds[UnityEngine.Random.Range(0, ((System.Array)hover_sounds).Length)];
+			audio.clip = hover_sounds[UnityEngine.Random.Range(0, hover_sounds.Length)];
 			audio.pitch = UnityEngine.Random.Range(0.8f, 1.4f);
 			int temp_index = 0;
-			AudioSource[] temp_loop = otherAudio;
-			int audio_length = temp_loop.Length;
+			int audio_length = otherAudio.Length;
 			while(temp_index < audio_length)
 			{
-				AudioSource audio_source = temp_loop[temp_index];
+				AudioSource audio_source = otherAudio[temp_index];
 				// Slots set to null for the jukebox throw here; the empty catch skips them.
 				try
 				{
@@ -213,9 +209,8 @@ public class Level_select_item : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		title.gameObject.SetActive(true);
 		transform.FindChild("number").gameObject.SetActive(true);
-		float temp_a = 0f;
 		Color temp_t_c = title.renderer.material.color;
-		temp_t_c.a = temp_a;
+		temp_t_c.a = 0f;
 		title.renderer.material.color = temp_t_c;
 		float temp_iter = 0f;
 		// Fades title and number in over 0.75 s, from alpha 0 to 1.
@@ -225,10 +220,10 @@ public class Level_select_item : MonoBehaviour
 			Color temp_ts_c = title.renderer.material.color;
 			temp_ts_c.a = temp_al;
 			title.renderer.material.color = temp_ts_c;
-			float temp_b = Mathf.Lerp(0f, 1f, temp_iter / 0.75f);
-			Color temp_t_c2 = transform.FindChild("number").renderer.material.color;
-			temp_t_c2.a = temp_b;
-			transform.FindChild("number").renderer.material.color = temp_t_c2;
+			float temp_number_al = Mathf.Lerp(0f, 1f, temp_iter / 0.75f);
+			Color temp_nc = transform.FindChild("number").renderer.material.color;
+			temp_nc.a = temp_number_al;
+			transform.FindChild("number").renderer.material.color = temp_nc;
 			yield return null;
 			temp_iter += UnityEngine.Time.deltaTime;
 		}
@@ -237,45 +232,41 @@ public class Level_select_item : MonoBehaviour
 
 	public IEnumerator Grow()
 	{
-		bool temp_bool = true;
-		float v = 0f;
-		float vol = 0f;
+		bool growing = true;
+		float scalar_velocity = 0f;
+		float text_scalar_velocity = 0f;
 		float fade = 0f;
-		while(temp_bool)
+		while(growing)
 		{
 			// Target is 5% past scale_factor, so SmoothDamp, which only nears its target, does
 			// cross bgBigSize and end the loop.
-			scalar = Mathf.SmoothDamp(scalar, scale_factor * 1.05f, ref v, 0.15f);
-			text_scalar = Mathf.SmoothDamp(text_scalar, text_scale_factor * 1.05f, ref vol, 0.15f);
+			scalar = Mathf.SmoothDamp(scalar, scale_factor * 1.05f, ref scalar_velocity, 0.15f);
+			text_scalar = Mathf.SmoothDamp(text_scalar, text_scale_factor * 1.05f, ref text_scalar_velocity, 0.15f);
 			title.localScale = smallSize * text_scalar;
 			components.localScale = bgSmallSize * scalar;
 			// Fade maps scale 1 to alpha 0 and scale_factor to alpha 1; at 1.125 with the default
 			// 1.25 it is 0.5. It assumes the components base scale is 1.
 			fade = (components.localScale.x - 1) / (scale_factor - 1);
-			float temp_a = fade;
-			Color temp_c = title.FindChild("title_bg").renderer.material.color;
-			temp_c.a = temp_a;
-			title.FindChild("title_bg").renderer.material.color = temp_c;
-			float temp_b = fade;
-			Color temp_c2 = glow.renderer.material.color;
-			temp_c2.a = temp_b;
-			glow.renderer.material.color = temp_c2;
+			Color temp_bc = title.FindChild("title_bg").renderer.material.color;
+			temp_bc.a = fade;
+			title.FindChild("title_bg").renderer.material.color = temp_bc;
+			Color temp_gc = glow.renderer.material.color;
+			temp_gc.a = fade;
+			glow.renderer.material.color = temp_gc;
 			// Score and its plate fade only for beaten levels, which are the ones showing the
 			// check mark.
 			if(components.FindChild("check").gameObject.activeInHierarchy)
 			{
-				float temp_c_a = fade;
-				Color temp_c_2 = highScore.renderer.material.color;
-				temp_c_2.a = temp_c_a;
-				highScore.renderer.material.color = temp_c_2;
-				float temp_b_a = fade;
-				Color temp_sc_c = highScore.FindChild("score_bg").renderer.material.color;
-				temp_sc_c.a = temp_b_a;
-				highScore.FindChild("score_bg").renderer.material.color = temp_sc_c;
+				Color temp_sc = highScore.renderer.material.color;
+				temp_sc.a = fade;
+				highScore.renderer.material.color = temp_sc;
+				Color temp_sbc = highScore.FindChild("score_bg").renderer.material.color;
+				temp_sbc.a = fade;
+				highScore.FindChild("score_bg").renderer.material.color = temp_sbc;
 			}
 			if(components.localScale.x > bgBigSize.x)
 			{
-				temp_bool = false;
+				growing = false;
 			}
 			yield return null;
 		}
@@ -284,43 +275,39 @@ public class Level_select_item : MonoBehaviour
 	public IEnumerator Shrink()
 	{
 		
-		bool temp_bool = true;
-		float v = 0f;
-		float vol = 0f;
+		bool shrinking = true;
+		float scalar_velocity = 0f;
+		float text_scalar_velocity = 0f;
 		float fade = 0f;
-		while(temp_bool)
+		while(shrinking)
 		{
 			// Aims at 0.99 rather than 1 so the scale does fall to or below the base and the loop
 			// can end; the end step snaps it back to the exact base sizes.
-			scalar = Mathf.SmoothDamp(scalar, 0.99f, ref v, 0.1f);
-			text_scalar = Mathf.SmoothDamp(text_scalar, 0.99f, ref vol, 0.1f);
+			scalar = Mathf.SmoothDamp(scalar, 0.99f, ref scalar_velocity, 0.1f);
+			text_scalar = Mathf.SmoothDamp(text_scalar, 0.99f, ref text_scalar_velocity, 0.1f);
 			title.localScale = smallSize * text_scalar;
 			components.localScale = bgSmallSize * scalar;
 			fade = (components.localScale.x - 1) / (scale_factor - 1);
-			float temp_a = fade;
-			Color temp_c = title.FindChild("title_bg").renderer.material.color;
-			temp_c.a = temp_a;
-			title.FindChild("title_bg").renderer.material.color = temp_c;
-			float temp_b = fade;
-			Color temp_c2 = glow.renderer.material.color;
-			temp_c2.a = temp_b;
-			glow.renderer.material.color = temp_c2;
+			Color temp_bc = title.FindChild("title_bg").renderer.material.color;
+			temp_bc.a = fade;
+			title.FindChild("title_bg").renderer.material.color = temp_bc;
+			Color temp_gc = glow.renderer.material.color;
+			temp_gc.a = fade;
+			glow.renderer.material.color = temp_gc;
 			if(components.FindChild("check").gameObject.activeInHierarchy)
 			{
-				float temp_c_a = fade;
-				Color temp_c_2 = highScore.renderer.material.color;
-				temp_c_2.a = temp_c_a;
-				highScore.renderer.material.color = temp_c_2;
-				float temp_b_a = fade;
-				Color temp_sc_c = highScore.FindChild("score_bg").renderer.material.color;
-				temp_sc_c.a = temp_b_a;
-				highScore.FindChild("score_bg").renderer.material.color = temp_sc_c;
+				Color temp_sc = highScore.renderer.material.color;
+				temp_sc.a = fade;
+				highScore.renderer.material.color = temp_sc;
+				Color temp_sbc = highScore.FindChild("score_bg").renderer.material.color;
+				temp_sbc.a = fade;
+				highScore.FindChild("score_bg").renderer.material.color = temp_sbc;
 			}
 			if(components.localScale.x <= bgSmallSize.x)
 			{
 				title.localScale = smallSize;
 				components.localScale = bgSmallSize;
-				temp_bool = false;
+				shrinking = false;
 			}
 			yield return null;
 		}

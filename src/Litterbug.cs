@@ -37,7 +37,7 @@ public class Litterbug : Bomb_Default
 		((TrailRenderer)transform.FindChild("trail").GetComponent(typeof(TrailRenderer))).autodestruct = false;
 		temp_emissive = transform.Find("heat_emmisive");
 		temp_emissive.gameObject.SetActive(false);
-		sound_fx = explode_sounds[UnityEngine.Random.Range(0, ((System.Array)explode_sounds).Length)];
+		sound_fx = explode_sounds[UnityEngine.Random.Range(0, explode_sounds.Length)];
 	}
 
 	public override IEnumerator FuseOMeter()
@@ -52,25 +52,25 @@ public class Litterbug : Bomb_Default
 		Color meter = Color.magenta;
 		// Colour bands step every 5 s of fuse left: 20 s or more uses index 4, under 5 s uses
 		// index 0, so fuseometerColors needs at least 5 entries.
-		float i = Fuse_Time;
-		while(i > 0)
+		float time_left = Fuse_Time;
+		while(time_left > 0)
 		{
-			if(i >= 20)
+			if(time_left >= 20)
 			{
 				light.color = fuseometerColors[4];
 				particles.startColor = fuseometerColors[4];
 			}
-			else if(i >= 15)
+			else if(time_left >= 15)
 			{
 				light.color = fuseometerColors[3];
 				particles.startColor = fuseometerColors[3];
 			}
-			else if(i >= 10)
+			else if(time_left >= 10)
 			{
 				light.color = fuseometerColors[2];
 				particles.startColor = fuseometerColors[2];
 			}
-			else if(i >= 5)
+			else if(time_left >= 5)
 			{
 				light.color = fuseometerColors[1];
 				particles.startColor = fuseometerColors[1];
@@ -80,7 +80,7 @@ public class Litterbug : Bomb_Default
 				light.color = fuseometerColors[0];
 				particles.startColor = fuseometerColors[0];
 			}
-			i -= Time.deltaTime;
+			time_left -= Time.deltaTime;
 			yield return null;
 		}
 	}
@@ -91,7 +91,7 @@ public class Litterbug : Bomb_Default
 		{
 			Transform temp_cache = ((Transform)UnityEngine.Object.Instantiate(local_audio, transform.position, Quaternion.identity));
 			
-			temp_cache.audio.clip = pipe_explode_sounds[UnityEngine.Random.Range(0, ((System.Array)pipe_explode_sounds).Length)];
+			temp_cache.audio.clip = pipe_explode_sounds[UnityEngine.Random.Range(0, pipe_explode_sounds.Length)];
 			temp_cache.audio.volume = expl_vol_multiplier * PlayerPrefs.GetFloat("SFX_Volume", 1f);
 			
 			temp_cache.audio.Play();
@@ -239,7 +239,7 @@ public class Litterbug : Bomb_Default
 				if(relVel >= impact_tresholds[2])
 				{
 					Transform temp_audio = ((Transform)UnityEngine.Object.Instantiate(local_audio, transform.position, Quaternion.identity));
-					temp_audio.audio.clip = Heavy_Impact_sounds[UnityEngine.Random.Range(0, ((System.Array)Heavy_Impact_sounds).Length)];
+					temp_audio.audio.clip = Heavy_Impact_sounds[UnityEngine.Random.Range(0, Heavy_Impact_sounds.Length)];
 					temp_audio.audio.volume = impact_vol_multiplier * PlayerPrefs.GetFloat("SFX_Volume", 1f);
 					
 					temp_audio.audio.Play();
@@ -248,7 +248,7 @@ public class Litterbug : Bomb_Default
 				else
 				{
 					Transform temp_audio = ((Transform)UnityEngine.Object.Instantiate(local_audio, transform.position, Quaternion.identity));
-					temp_audio.audio.clip = Med_Impact_sounds[UnityEngine.Random.Range(0, ((System.Array)Med_Impact_sounds).Length)];
+					temp_audio.audio.clip = Med_Impact_sounds[UnityEngine.Random.Range(0, Med_Impact_sounds.Length)];
 					temp_audio.audio.volume = impact_vol_multiplier * PlayerPrefs.GetFloat("SFX_Volume", 1f);
 					
 					temp_audio.audio.Play();
@@ -258,7 +258,7 @@ public class Litterbug : Bomb_Default
 			else
 			{
 				Transform temp_audio = ((Transform)UnityEngine.Object.Instantiate(local_audio, transform.position, Quaternion.identity));
-				temp_audio.audio.clip = Light_Impact_sounds[UnityEngine.Random.Range(0, ((System.Array)Light_Impact_sounds).Length)];
+				temp_audio.audio.clip = Light_Impact_sounds[UnityEngine.Random.Range(0, Light_Impact_sounds.Length)];
 				temp_audio.audio.volume = impact_vol_multiplier * PlayerPrefs.GetFloat("SFX_Volume", 1f);
 				
 				temp_audio.audio.Play();

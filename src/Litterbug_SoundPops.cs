@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -12,9 +11,5 @@ public class Litterbug_SoundPops : MonoBehaviour
 	{
 		// Picks one clip uniformly at random; an empty pop array throws here.
 		audio.PlayOneShot(pop[UnityEngine.Random.Range(0, pop.Length)]);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -17,7 +17,7 @@ public class Litterbug_bomblet : MonoBehaviour
 
 	public virtual void Start()
 	{
-		manager = ((object)GameObject.FindWithTag("Manager").GetComponent(typeof(Game_Manager))) as Game_Manager;
+		manager = GameObject.FindWithTag("Manager").GetComponent(typeof(Game_Manager)) as Game_Manager;
 		collider.enabled = false;
 		// The collider starts disabled so the bomblet cannot hit anything in its first 0.02
 		// seconds.
@@ -39,12 +39,12 @@ public class Litterbug_bomblet : MonoBehaviour
 
 	public virtual void SelfDestruct()
 	{
-		Transform transform = (Transform)Instantiate(pop_fx, ((Component)this).transform.position, Quaternion.identity);
+		Transform popEffect = (Transform)Instantiate(pop_fx, this.transform.position, Quaternion.identity);
 		// Volume comes from the player's SFX setting and defaults to full when unset.
-		transform.audio.volume = PlayerPrefs.GetFloat("SFX_Volume", 1f);
-		transform.audio.clip = pop[UnityEngine.Random.Range(0, pop.Length)];
-		transform.audio.Play();
-		UnityEngine.Object.Destroy(((Component)this).gameObject);
+		popEffect.audio.volume = PlayerPrefs.GetFloat("SFX_Volume", 1f);
+		popEffect.audio.clip = pop[UnityEngine.Random.Range(0, pop.Length)];
+		popEffect.audio.Play();
+		UnityEngine.Object.Destroy(this.gameObject);
 	}
 
 	public virtual void OnTriggerEnter(Collider collision)
@@ -69,9 +69,5 @@ public class Litterbug_bomblet : MonoBehaviour
 		{
 			SelfDestruct();
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -44,15 +43,15 @@ public class Magnet : MonoBehaviour
 
 	public virtual void Start()
 	{
-		manager = (Game_Manager)((object)GameObject.FindWithTag("Manager").GetComponent(typeof(Game_Manager)));
+		manager = (Game_Manager)GameObject.FindWithTag("Manager").GetComponent(typeof(Game_Manager));
 		input_manager = (Input_Manager)manager.gameObject.GetComponent(typeof(Input_Manager));
 		magnet_active = false;
 		halo_on = false;
 		wait = false;
 		halo = (MeshRenderer)transform.FindChild("magnet_glow").GetComponent(typeof(MeshRenderer));
-		trigger = ((object)((Component)((Component)((Component)this).transform.FindChild("magnet_trigger")).GetComponent(typeof(Magnet_Trigger))) as Magnet_Trigger);
+		trigger = transform.FindChild("magnet_trigger").GetComponent(typeof(Magnet_Trigger)) as Magnet_Trigger;
 		mesh = (MeshRenderer)transform.FindChild("magnet_mesh").GetComponent(typeof(MeshRenderer));
-		((Renderer)halo).enabled = false;
+		halo.enabled = false;
 		active_mouse = -1;
 		over = false;
 		on = false;
@@ -214,20 +213,19 @@ public class Magnet : MonoBehaviour
 			RaycastHit[] objects = Physics.RaycastAll(Camera.main.ScreenPointToRay(Input.mousePosition), float.PositiveInfinity, layerMask);
 			over = false;
 			int i = 0;
-			RaycastHit[] array = objects;
-			int length = array.Length;
+			int length = objects.Length;
 			while (i < length)
 			{
 				// Any hit on this magnet's own object counts; hits on other magnets on the layer
 				// are ignored.
-				if (((UnityEngine.Object)((Component)array[i].transform).gameObject) == (UnityEngine.Object)((Component)this).gameObject)
+				if (objects[i].transform.gameObject == gameObject)
 				{
 					over = true;
 				}
 				i++;
 			}
 			// The hover flag is refreshed once per physics step, not every frame.
-			yield return (object)new WaitForFixedUpdate();
+			yield return new WaitForFixedUpdate();
 		}
 	}
 
@@ -238,19 +236,19 @@ public class Magnet : MonoBehaviour
 			// The click window is 0.1 seconds scaled by time scale; for example at time scale 0.5
 			// it is 0.05 seconds, counted down with scaled deltaTime.
 			float countDown = 0.1f * Time.timeScale;
-			while (countDown > (float)0)
+			while (countDown > 0)
 			{
 				if (Input.GetMouseButtonUp(0))
 				{
 					if (repulse)
 					{
 						this.ActivateRepulse();
-						AudioSource.PlayClipAtPoint(magnetOn_sound, ((Component)manager).gameObject.transform.position + Vector3.Normalize(((Component)this).transform.position - ((Component)manager).gameObject.transform.position), PlayerPrefs.GetFloat("SFX_Volume", 1f));
+						AudioSource.PlayClipAtPoint(magnetOn_sound, manager.gameObject.transform.position + Vector3.Normalize(transform.position - manager.gameObject.transform.position), PlayerPrefs.GetFloat("SFX_Volume", 1f));
 					}
 					else
 					{
 						this.Activate();
-						if (magnet_active) AudioSource.PlayClipAtPoint(magnetOn_sound, ((Component)manager).gameObject.transform.position + Vector3.Normalize(((Component)this).transform.position - ((Component)manager).gameObject.transform.position), PlayerPrefs.GetFloat("SFX_Volume", 1f));
+						if (magnet_active) AudioSource.PlayClipAtPoint(magnetOn_sound, manager.gameObject.transform.position + Vector3.Normalize(transform.position - manager.gameObject.transform.position), PlayerPrefs.GetFloat("SFX_Volume", 1f));
 					}
 					yield break;
 				}
@@ -263,7 +261,7 @@ public class Magnet : MonoBehaviour
 		else
 		{
 			this.Deactivate();
-			AudioSource.PlayClipAtPoint(magnetOff_sound, ((Component)manager).gameObject.transform.position + Vector3.Normalize(((Component)this).transform.position - ((Component)manager).gameObject.transform.position), PlayerPrefs.GetFloat("SFX_Volume", 1f));
+			AudioSource.PlayClipAtPoint(magnetOff_sound, manager.gameObject.transform.position + Vector3.Normalize(transform.position - manager.gameObject.transform.position), PlayerPrefs.GetFloat("SFX_Volume", 1f));
 		}
 	}
 
@@ -276,10 +274,9 @@ public class Magnet : MonoBehaviour
 			trigger.magnet_active = true;
 			magnet_active = true;
 			trigger.repulse = false;
-			float item = 0.5f;
 			Vector2 mainTextureOffset = mesh.material.mainTextureOffset;
 			// The texture offset y picks the look: 0.5 for pull, 0.25 for push, 0.75 for off.
-			mainTextureOffset.y = item;
+			mainTextureOffset.y = 0.5f;
 			mesh.material.mainTextureOffset = mainTextureOffset;
 		}
 	}
@@ -289,9 +286,8 @@ public class Magnet : MonoBehaviour
 		trigger.magnet_active = true;
 		trigger.repulse = true;
 		magnet_active = true;
-		float item = 0.25f;
 		Vector2 mainTextureOffset = mesh.material.mainTextureOffset;
-		mainTextureOffset.y = item;
+		mainTextureOffset.y = 0.25f;
 		mesh.material.mainTextureOffset = mainTextureOffset;
 	}
 
@@ -299,9 +295,8 @@ public class Magnet : MonoBehaviour
 	{
 		trigger.Release();
 		magnet_active = false;
-		float item = 0.75f;
 		Vector2 mainTextureOffset = mesh.material.mainTextureOffset;
-		mainTextureOffset.y = item;
+		mainTextureOffset.y = 0.75f;
 		mesh.material.mainTextureOffset = mainTextureOffset;
 	}
 
@@ -323,11 +318,11 @@ public class Magnet : MonoBehaviour
 			// active_mouse is reset to -1 afterwards.
 			if (Input.GetMouseButtonUp(active_mouse))
 			{
-				((Renderer)halo).enabled = false;
+				halo.enabled = false;
 				wait = false;
 				halo_on = false;
 				int i = 0;
-				while (i < ((Component)halo).transform.childCount)
+				while (i < halo.transform.childCount)
 				{
 					((MeshRenderer)halo.transform.GetChild(i).GetComponent(typeof(MeshRenderer))).enabled = false;
 					i++;

@@ -31,7 +31,7 @@ public class Magnet_Trigger : MonoBehaviour
 
 	public virtual void Start()
 	{
-		manager = (Game_Manager)((object)GameObject.FindWithTag("Manager").GetComponent(typeof(Game_Manager)));
+		manager = (Game_Manager)GameObject.FindWithTag("Manager").GetComponent(typeof(Game_Manager));
 		magnet_active = false;
 		holding_bomb = null;
 	}
@@ -39,21 +39,21 @@ public class Magnet_Trigger : MonoBehaviour
 	public virtual void OnTriggerStay(Collider trigger)
 	{
 		// Grabs only while active and holding nothing, so at most one bomb is held at a time.
-		if (magnet_active && ((Component)trigger).tag == "Bomb" && (UnityEngine.Object)holding_bomb == (UnityEngine.Object)null)
+		if (magnet_active && trigger.tag == "Bomb" && holding_bomb == null)
 		{
-			holding_bomb = ((Component)trigger).gameObject;
+			holding_bomb = trigger.gameObject;
 			// The bomb is parented to the magnet so it moves with it.
-			holding_bomb.transform.parent = ((Component)this).transform.parent;
+			holding_bomb.transform.parent = this.transform.parent;
 			((Bomb_Default)holding_bomb.GetComponent(typeof(Bomb_Default))).on_magnet = true;
 			StartCoroutine(HoldBomb());
-			AudioSource.PlayClipAtPoint(grab_sound, ((Component)manager).gameObject.transform.position + Vector3.Normalize(((Component)this).transform.position - ((Component)manager).gameObject.transform.position), PlayerPrefs.GetFloat("SFX_Volume", 1f));
+			AudioSource.PlayClipAtPoint(grab_sound, manager.gameObject.transform.position + Vector3.Normalize(this.transform.position - manager.gameObject.transform.position), PlayerPrefs.GetFloat("SFX_Volume", 1f));
 		}
 	}
 
 	public virtual void OnTriggerExit(Collider trigger)
 	{
 		// In pull mode a bomb leaving the trigger stays held; only repulse lets it go on exit.
-		if (repulse && (UnityEngine.Object)((Component)trigger).gameObject == (UnityEngine.Object)holding_bomb)
+		if (repulse && trigger.gameObject == holding_bomb)
 		{
 			((Bomb_Default)holding_bomb.GetComponent(typeof(Bomb_Default))).on_magnet = false;
 			holding_bomb.transform.parent = null;
@@ -73,13 +73,13 @@ public class Magnet_Trigger : MonoBehaviour
 		{
 			yield return null;
 		}
-		yield return (object)new WaitForSeconds(0.3f);
+		yield return new WaitForSeconds(0.3f);
 		magnet_active = prev;
 	}
 
 	public virtual void Release()
 	{
-		if ((UnityEngine.Object)holding_bomb != (UnityEngine.Object)null)
+		if (holding_bomb != null)
 		{
 			((Bomb_Default)holding_bomb.GetComponent(typeof(Bomb_Default))).on_magnet = false;
 			holding_bomb.transform.parent = null;
@@ -93,7 +93,7 @@ public class Magnet_Trigger : MonoBehaviour
 
 	public virtual void ClickRelease()
 	{
-		if ((UnityEngine.Object)holding_bomb != (UnityEngine.Object)null)
+		if (holding_bomb != null)
 		{
 			((Bomb_Default)holding_bomb.GetComponent(typeof(Bomb_Default))).on_magnet = false;
 			holding_bomb.transform.parent = null;
@@ -108,21 +108,21 @@ public class Magnet_Trigger : MonoBehaviour
 	{
 		while (magnet_active)
 		{
-			if ((UnityEngine.Object)holding_bomb != (UnityEngine.Object)null)
+			if (holding_bomb != null)
 			{
 				if (repulse)
 				{
 					// Push force is gain times (exponential_gain / distance) to the exponent; with
 					// the defaults at distance 0.9 that is 10 times 1 squared = 10, and at
 					// distance 0.45 it is 40.
-					holding_bomb.rigidbody.AddForce(non_exponential_gain * Mathf.Pow(exponential_gain / (holding_bomb.transform.position - ((Component)((Component)this).transform.parent).transform.position).magnitude, exponent) * (holding_bomb.transform.position - ((Component)((Component)this).transform.parent).transform.position).normalized);
+					holding_bomb.rigidbody.AddForce(non_exponential_gain * Mathf.Pow(exponential_gain / (holding_bomb.transform.position - this.transform.parent.transform.position).magnitude, exponent) * (holding_bomb.transform.position - this.transform.parent.transform.position).normalized);
 				}
 				else
 				{
 					// Pull is a damped spring toward the midpoint between this trigger and its
 					// parent: velocity is cancelled and the offset is scaled by 20, in x and y
 					// only.
-					holding_bomb.rigidbody.AddForce(Time.timeScale * new Vector3(holding_bomb.rigidbody.velocity.x * -1f + 20f * (((Component)this).transform.position.x - 0.5f * (((Component)this).transform.position.x - ((Component)this).transform.parent.position.x) - holding_bomb.transform.position.x), holding_bomb.rigidbody.velocity.y * -1f + 20f * (((Component)this).transform.position.y - 0.5f * (((Component)this).transform.position.y - ((Component)this).transform.parent.position.y) - holding_bomb.transform.position.y), 0f));
+					holding_bomb.rigidbody.AddForce(Time.timeScale * new Vector3(holding_bomb.rigidbody.velocity.x * -1f + 20f * (this.transform.position.x - 0.5f * (this.transform.position.x - this.transform.parent.position.x) - holding_bomb.transform.position.x), holding_bomb.rigidbody.velocity.y * -1f + 20f * (this.transform.position.y - 0.5f * (this.transform.position.y - this.transform.parent.position.y) - holding_bomb.transform.position.y), 0f));
 				}
 			}
 			else
@@ -134,9 +134,5 @@ public class Magnet_Trigger : MonoBehaviour
 		// When the magnet turns off the bomb reference is dropped, but its parent and on_magnet
 		// flag are not reset here.
 		holding_bomb = null;
-	}
-
-	public virtual void Main()
-	{
 	}
 }

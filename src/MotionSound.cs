@@ -60,8 +60,4 @@ public class MotionSound : MonoBehaviour
             this.playedslow = false;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

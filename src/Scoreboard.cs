@@ -63,30 +63,30 @@ public class Scoreboard : MonoBehaviour {
 	}
 	
 	public void BrokeOre ( GameObject ore  ){
-		Transform audio;
+		Transform sound;
 		
 		if(combo_timer > 0.0f) {
 			combo += 1;
-			audio = (Instantiate(local_audio,transform.position,Quaternion.identity) as Transform);
-			audio.audio.clip = combo_sound;
-			audio.audio.volume = PlayerPrefs.GetFloat("SFX_Volume", 1);
+			sound = (Instantiate(local_audio,transform.position,Quaternion.identity) as Transform);
+			sound.audio.clip = combo_sound;
+			sound.audio.volume = PlayerPrefs.GetFloat("SFX_Volume", 1);
 			// Pitch rises 5% per combo step: combo 2 plays at 1.0, combo 4 at 1.1.
-			audio.audio.pitch = 1+0.05f*(combo-2);
-			audio.audio.Play();
+			sound.audio.pitch = 1+0.05f*(combo-2);
+			sound.audio.Play();
 		
-			((Time_Destruct) audio.gameObject.GetComponent(typeof(Time_Destruct))).Destruct(audio.audio.clip.length);
+			((Time_Destruct) sound.gameObject.GetComponent(typeof(Time_Destruct))).Destruct(sound.audio.clip.length);
 		}
 		
 		// Streak bonus counts consecutive breaks of blocks with the same object name.
 		if(ore.name == last_break) {
 			bonus_combo +=1;
-			audio = (Instantiate(local_audio,transform.position,Quaternion.identity) as Transform);
-			audio.audio.clip = streak_sound;
-			audio.audio.volume = PlayerPrefs.GetFloat("SFX_Volume", 1);
-			audio.audio.pitch = 1+0.05f*(bonus_combo-1);
-			audio.audio.Play();
+			sound = (Instantiate(local_audio,transform.position,Quaternion.identity) as Transform);
+			sound.audio.clip = streak_sound;
+			sound.audio.volume = PlayerPrefs.GetFloat("SFX_Volume", 1);
+			sound.audio.pitch = 1+0.05f*(bonus_combo-1);
+			sound.audio.Play();
 		
-			((Time_Destruct) audio.gameObject.GetComponent(typeof(Time_Destruct))).Destruct(audio.audio.clip.length);
+			((Time_Destruct) sound.gameObject.GetComponent(typeof(Time_Destruct))).Destruct(sound.audio.clip.length);
 		}
 		else bonus_combo = 0;
 		

@@ -124,7 +124,7 @@ public class tutorial : MonoBehaviour
 			{
 				int i = 0;
 				while (i < ore.Length) {
-					temp_anchor[i] = (Vector2)Camera.main.WorldToScreenPoint(ore[i].transform.position);
+					temp_anchor[i] = Camera.main.WorldToScreenPoint(ore[i].transform.position);
 					++i;
 				}
 			}
@@ -191,7 +191,7 @@ public class tutorial : MonoBehaviour
 		{
 			int i = 0;
 			while (i < ore.Length) {
-				temp_anchor[i] = (Vector2)Camera.main.WorldToScreenPoint(ore[i].transform.position);
+				temp_anchor[i] = Camera.main.WorldToScreenPoint(ore[i].transform.position);
 				++i;
 			}
 		}
@@ -383,6 +383,4 @@ public class tutorial : MonoBehaviour
 		// This unlocks the Continue button in Stage8Window.
 		subStageConfirm1 = true;
 	}
-
-	public virtual void Main() {}
 }

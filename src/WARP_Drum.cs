@@ -23,8 +23,8 @@ public class WARP_Drum : Bomb_Default
         // which is then compared in PriorityCheck.
         priority = Time.time;
         gameObject.GetComponent<Priority>().priority = priority;
-        manager = GameObject.FindWithTag("Manager").GetComponent<Game_Manager>() as Game_Manager;
-        level_properties = GameObject.FindWithTag("MainCamera").GetComponent<Level_Properties>() as Level_Properties;
+        manager = GameObject.FindWithTag("Manager").GetComponent<Game_Manager>();
+        level_properties = GameObject.FindWithTag("MainCamera").GetComponent<Level_Properties>();
         LightFuse();
         manager.RegisterBomb(gameObject);
         StartCoroutine(OutOfBoundsCheck());

@@ -43,7 +43,7 @@ public class Water_Properties : MonoBehaviour {
 			// under parent z 2 gives x 2.
 			float zScale = currentObj.lossyScale.z / gameObject.transform.lossyScale.z;
 			Vector3 temp = currentObj.localScale;
-			currentObj.localScale =  temp = new Vector3(zScale, temp.y, temp.z);
+			currentObj.localScale = new Vector3(zScale, temp.y, temp.z);
 
 			
 		}

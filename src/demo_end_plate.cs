@@ -48,11 +48,9 @@ public class demo_end_plate : MonoBehaviour {
 		
 		// The fade plate's alpha follows fade, then alpha goes back to 1 so later GUI draws are
 		// not faded.
-		float tempes = fade;
-		GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, tempes);
+		GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, fade);
 		GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty, fade_plate);
-		int temptemp = 1;
-		GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, temptemp);
+		GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, 1);
 	}
 
 

@@ -99,11 +99,9 @@ public class demo_main_menu : MonoBehaviour {
 		}
 
 		// The fade overlay is drawn last so it covers the buttons while fading.
-		float tempes = fade;
-		GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, tempes);
+		GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, fade);
 		GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty, fadeGUI);
-		int temptemp = 1;
-		GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, temptemp);
+		GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, 1);
 	}
 
 
