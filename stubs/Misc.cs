@@ -1,8 +1,7 @@
 // Part of the plain stand-in for the Unity engine (see README): time, settings, the player's application and
 // screen, logging, plain data holders (textures, materials, renderers, lights, text meshes, trails), and the
-// Boo / UnityScript runtime helpers that compiled scripts import.
+// UnityScript runtime helpers that compiled scripts import.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -151,29 +150,6 @@ namespace UnityEngine
     }
 }
 
-namespace Boo.Lang
-{
-    /// <summary>Marks the namespace that compiled scripts import; nothing in it is called.</summary>
-    internal static class Builtins { }
-}
-
-namespace Boo.Lang.Runtime
-{
-    public static class RuntimeServices
-    {
-        public static string op_Addition(string a, object b) => a + Convert.ToString(b, CultureInfo.InvariantCulture);
-        public static string op_Addition(object a, string b) => Convert.ToString(a, CultureInfo.InvariantCulture) + b;
-        public static string op_Addition(string a, string b) => a + b;
-        public static bool EqualityOperator(object a, object b)
-        {
-            if (a == null || b == null) return a == b;
-            if (a is IConvertible && b is IConvertible && !(a is string) && !(b is string))
-                return Convert.ToDouble(a, CultureInfo.InvariantCulture) == Convert.ToDouble(b, CultureInfo.InvariantCulture);
-            return a.Equals(b);
-        }
-    }
-}
-
 namespace UnityScript.Lang
 {
     public static class UnityBuiltins
@@ -183,21 +159,6 @@ namespace UnityScript.Lang
             int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var i);
             return i;
         }
-        public static int parseInt(float value) => (int)value;
-        public static int parseInt(int value) => value;
-        public static float parseFloat(string value)
-        {
-            float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var f);
-            return f;
-        }
         public static float parseFloat(int value) => value;
-        public static float parseFloat(float value) => value;
-    }
-
-    public static class UnityRuntimeServices
-    {
-        public static IEnumerator GetEnumerator(object value) => value is IEnumerable e ? e.GetEnumerator() : new object[] { value }.GetEnumerator();
-        /// <summary>Writes a loop variable back into the collection; strings are immutable, so nothing changes.</summary>
-        public static object Update(IEnumerator enumerator, object value) => value;
     }
 }
